@@ -7,14 +7,14 @@ using UnityEngine;
 public class GameSaving: MonoBehaviour {
 	
 	
-	public static int GetInt(string key, int def) {
+	public static int GetInt(string key, int def = 0) {
 		if (PlayerPrefs.HasKey(key)) {
 			return PlayerPrefs.GetInt(key);
 		}
 		return def;
 	}
 	
-	public static float GetFloat(string key, float def) {
+	public static float GetFloat(string key, float def = 0f) {
 		if (PlayerPrefs.HasKey(key)) {
 			return PlayerPrefs.GetFloat(key);
 		}

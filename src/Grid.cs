@@ -1050,7 +1050,7 @@ public class Grid:MonoBehaviour
         GunArray[row, col] = null;
 
     }
-    public bool IsGunAt(int row, int col, bool includegum)
+    public bool IsGunAt(int row, int col, bool includegum = true)
     {
         //Check if the row and columns are in bounds --this is important to avoid calling 
         //empty locations that are out of range of the gun array.

@@ -15,7 +15,7 @@ public class Gun : MonoBehaviour
 	BubbleProj myBubble1;
 	BubbleProj myBubble2;
 	BubbleProj myBubble3;
-	public MoneyTreeCash myCoin;
+	public Coin myCoin;
 	public Grid myGrid;
 	public int type;
 	
