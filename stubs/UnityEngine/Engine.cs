@@ -39,6 +39,9 @@ namespace UnityEngine
 
 		internal static List<GameObject> SceneObjects() { return scene; }
 
+		// What the screen shows: the scene's active objects, in the order they were made.
+		public static List<GameObject> ActiveObjects() { return scene.FindAll(go => go.activeInHierarchy); }
+
 		// Builds objects without waking them: prefab templates, and scenes until they are wired.
 		public static void Build(Action build)
 		{
@@ -48,7 +51,7 @@ namespace UnityEngine
 			finally { building = was; }
 		}
 
-		internal static void MakePrefab(GameObject go)
+		public static void MakePrefab(GameObject go)
 		{
 			go.isPrefab = true;
 			scene.Remove(go);
