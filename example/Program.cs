@@ -82,7 +82,10 @@ public class Host
 			UIProgressBar bar = go.GetComponent<UIProgressBar>();
 			if (bar != null && !bar.hidden)
 				shows.Add("bar " + bar.Value.ToString("0.00"));
-			screen.Append(go.name + (shows.Count > 0 ? " [" + string.Join(", ", shows) + "]" : "") + "\n");
+			string path = go.name;
+			for (Transform parent = go.transform.parent; parent != null; parent = parent.parent)
+				path = parent.gameObject.name + "/" + path;
+			screen.Append(path + (shows.Count > 0 ? " [" + string.Join(", ", shows) + "]" : "") + "\n");
 		}
 		foreach (string label in GUI.labels)
 			screen.Append("label \"" + label + "\"\n");

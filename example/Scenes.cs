@@ -39,6 +39,9 @@ static class Scenes
 		camera.gameObject.AddComponent<MainCamera>();
 		MainMenu menu = Make.Add<MainMenu>("MainMenu");
 		menu.MainCamera = camera;
+		AdjustAsset2 background = Make.Add<AdjustAsset2>("MenuBackground");
+		background.adjustToCenter = true;
+		background.stretch = true;
 		menu.OptionsCamera = Make.Add<Camera>("OptionsCamera", 0f, 0f, null, false);
 		menu.startButton = Make.Button("PlayButton", menu, "PlayGame", 480f, 400f);
 		menu.survivalButton = Make.Button("SurvivalButton", menu, "Survive", 480f, 320f);
@@ -54,6 +57,8 @@ static class Scenes
 		menu.OptionsSoundOff = Toggle("OptionsSoundOff", menu, false, 0, 560f, 400f);
 		menu.OptionsMusicOn = Toggle("OptionsMusicOn", menu, true, 1, 400f, 300f);
 		menu.OptionsMusicOff = Toggle("OptionsMusicOff", menu, true, 0, 560f, 300f);
+		foreach (GameObject button in new[] { menu.startButton, menu.survivalButton, menu.albumButton, menu.weddingAlbumButton, menu.optionsButton, menu.ContestButton, menu.UnlockButton })
+			button.AddComponent<AdjustAsset>();
 		Music();
 	}
 
@@ -123,14 +128,14 @@ static class Scenes
 		shop.tutorialPop = Tutorial().gameObject;
 		shop.buttonRefs = Make.Many(18, i =>
 		{
-			GunLoadoutDeselect card = Make.Add<GunLoadoutDeselect>("HudCard" + (i + 1), 120f + 100f * (i % 7), 80f);
+			GunLoadoutDeselect card = Make.Add<GunLoadoutDeselect>("HudCard" + (i + 1), 120f + 100f * (i % 7), i < 7 ? 80f : 1000f);
 			card.type = i + 1;
 			Make.Add<PackedSprite>("PriceTag", 0f, -30f, card.gameObject);
 			return card.gameObject;
 		});
 		shop.selButtonRefs = Make.Many(18, i =>
 		{
-			GunLoadoutSelect pick = Make.Add<GunLoadoutSelect>("Gun" + (i + 1), 100f + 105f * (i % 8), 520f - 120f * (i / 8));
+			GunLoadoutSelect pick = Make.Add<GunLoadoutSelect>("Gun" + (i + 1), 100f + 105f * (i % 8), i < 16 ? 520f - 120f * (i / 8) : 1000f);
 			pick.type = i + 1;
 			Make.Obj("Checked", 30f, 30f, pick.gameObject);
 			return pick.gameObject;
