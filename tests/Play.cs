@@ -78,16 +78,16 @@ public sealed class Play : IDisposable
 	{
 		StartLevel(1);
 		Do("tap Background 600 400", "wait 2", "tap Coin(Clone)", "tap Card3");
-		TapCell(2, 2);
+		TapCell(2, 0);
 		Do("wait 12", "tap Coin(Clone)", "tap TreeCoin", "tap Card2");
-		TapCell(2, 5);
+		TapCell(2, 1);
 	}
 
 	// Two sky coins buy the makeup remover, placed in the groupies' row.
 	public void Defend()
 	{
 		Do("wait 1", "tap Coin(Clone)", "wait 7", "tap Coin(Clone)", "tap Card2");
-		TapCell(2, 5);
+		TapCell(2, 1);
 	}
 
 	public void Dispose()
