@@ -178,6 +178,7 @@ public class EnemyController : MonoBehaviour {
 	private void Save() {
 		PlayerPrefs.SetInt("EnemyController_CurrEnemy", currEnemy);
 		PlayerPrefs.SetFloat("EnemyController_InfiniteSpawn", infiniteSpawnTime);
+		PlayerPrefs.SetFloat("EnemyController_NextSpawn", nextSpawn - myGrid.fRunTime);
 	}
 	private void OnApplicationPause() {
 		Save();

@@ -1456,9 +1456,8 @@ public class Grid:MonoBehaviour
             int type = (int)PlayerProfile.instance.selectedGuns[i];
             type++;
             int createThisMany = numperType;
-            // Only type 3 takes the remainder. If type 3 is not selected, the leftover guns are
-            // never created and the pool stays shorter than MAXGUNS.
-            if (type == 3)
+            // The last type takes the remainder, so the pool always fills all MAXGUNS slots.
+            if (i == numTypes - 1)
             {
                 createThisMany += leftOver;
             }
