@@ -522,6 +522,7 @@ public class Grid:MonoBehaviour
         AddTimeLine("preload ");
         if (PlayerProfile.instance.doLoad)
         {
+            Load();
             myCoin.Load(300, 300, 1);
             shannon.Load();
             if (PlayerProfile.instance.bHaveTracy > 0 && PlayerProfile.instance.bUseTracy > 0)
@@ -539,7 +540,6 @@ public class Grid:MonoBehaviour
                     mr[i].Load(i, i);
                 }
             }
-            Load();
         }
         else
         {

@@ -20,11 +20,20 @@ public class SaveGameMaster : MonoBehaviour
 	}
 
 	private string profileKey = "player1_0_";
+	private PlayerProfile loaded = null;
 
+	/// <summary>
+	/// A profile already read into memory is not read again over its unsaved changes.
+	/// </summary>
 	public void Load(string profileName, int slot)
 	{
-		profileKey = profileName + "_" + slot + "_";
 		PlayerProfile p = PlayerProfile.instance;
+		if (p == loaded && profileKey == profileName + "_" + slot + "_")
+		{
+			return;
+		}
+		loaded = p;
+		profileKey = profileName + "_" + slot + "_";
 		p.Level = GameSaving.GetInt(profileKey + "Level", p.Level);
 		p.highestLevel = GameSaving.GetInt(profileKey + "highestLevel", p.highestLevel);
 		p.pSoundOn = GameSaving.GetInt(profileKey + "pSoundOn", p.pSoundOn);

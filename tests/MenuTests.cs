@@ -15,6 +15,8 @@ public class MenuTests
 		Assert.Contains("scene: splash\nscene: 960menu\n", play.Printed);
 		play.StartLevel(1);
 		Assert.Contains("scene: splash\nscene: 960loading\nscene: 960scene1\n", play.Restart());
+		play.Do("tap MenuButton", "tap IGMMapButton", "tap MenuButton");
+		Assert.Contains("scene: splash\nscene: 960menu\n", play.Restart());
 	}
 
 	[Fact]
