@@ -183,7 +183,8 @@ public class MoneyHandler : MonoBehaviour
 
 	/// <summary>
 	/// Left to the roadie's button: turns upgrade mode on and off. The roadie's tutorial paused the
-	/// game, and a tap on her ends it.
+	/// game, and a tap on her ends it. The in-game menu, closed during upgrade mode, left the game
+	/// paused: its speed comes back when upgrade mode ends, as IGMPop gives it back.
 	/// </summary>
 	public void RoadieTouched()
 	{
@@ -199,6 +200,17 @@ public class MoneyHandler : MonoBehaviour
 		if (upgrading)
 		{
 			UnselectGun();
+		}
+		else if (Grid.instance.GamePaused && !Grid.instance.bIGMPause)
+		{
+			if (Grid.instance.fGameSpeed != 1.0f)
+			{
+				FastForward();
+			}
+			else
+			{
+				NormalSpeed();
+			}
 		}
 	}
 

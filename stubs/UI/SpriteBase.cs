@@ -18,7 +18,10 @@ public class SpriteBase : MonoBehaviour
 
 	public Vector2 offset;
 	public float width = 80f;
-	public Vector3 UnclippedTopLeft;
+	public float height = 80f;
+
+	// The sprite's top-left corner relative to its origin, from its offset and size.
+	public Vector3 UnclippedTopLeft { get { return new Vector3(offset.x - width / 2f, offset.y + height / 2f, 0f); } }
 
 	SpriteAnim curAnim = new SpriteAnim();
 	bool animating, paused;
