@@ -53,10 +53,10 @@ static class Scenes
 		menu.OptionsScreen = Make.Obj("OptionsScreen", 480f, 320f, null, false);
 		menu.OptionsContinue = Make.Button("OptionsContinue", menu, "CloseOptions", 480f, 160f, null, false);
 		menu.OptionsReset = Make.Button("OptionsReset", menu, "WipeSave", 480f, 100f, null, false);
-		menu.OptionsSoundOn = Toggle("OptionsSoundOn", menu, false, 1, 400f, 400f);
-		menu.OptionsSoundOff = Toggle("OptionsSoundOff", menu, false, 0, 560f, 400f);
-		menu.OptionsMusicOn = Toggle("OptionsMusicOn", menu, true, 1, 400f, 300f);
-		menu.OptionsMusicOff = Toggle("OptionsMusicOff", menu, true, 0, 560f, 300f);
+		menu.OptionsSoundOn = Toggle("OptionsSoundOn", menu, false, 0, 400f, 400f);
+		menu.OptionsSoundOff = Toggle("OptionsSoundOff", menu, false, 1, 560f, 400f);
+		menu.OptionsMusicOn = Toggle("OptionsMusicOn", menu, true, 0, 400f, 300f);
+		menu.OptionsMusicOff = Toggle("OptionsMusicOff", menu, true, 1, 560f, 300f);
 		foreach (GameObject button in new[] { menu.startButton, menu.survivalButton, menu.albumButton, menu.weddingAlbumButton, menu.optionsButton, menu.ContestButton, menu.UnlockButton })
 			button.AddComponent<AdjustAsset>();
 		Music();
@@ -64,9 +64,9 @@ static class Scenes
 
 	static GameObject Toggle(string name, MainMenu menu, bool isMusic, int turnTo, float x, float y)
 	{
-		GameObject go = Make.Obj(name, x, y, null, false);
-		go.AddComponent<UIButton>();
+		GameObject go = Make.Button(name, null, "Switch", x, y, null, false);
 		OptionsToggle toggle = go.AddComponent<OptionsToggle>();
+		go.GetComponent<UIButton>().scriptWithMethodToInvoke = toggle;
 		toggle.menu = menu;
 		toggle.isMusic = isMusic;
 		toggle.turnTo = turnTo;

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// A sound or music button of the options overlay: a tap sets its value, swaps the two buttons'
-/// states the way MainMenu.ShowOptions does, and starts or stops the music.
+/// A sound or music button of the options overlay, left to its UIButton: the usable button
+/// switches to the other state (On turns it off, Off turns it on), swaps the two buttons' states
+/// the way MainMenu.ShowOptions does, and starts or stops the music.
 /// </summary>
 public class OptionsToggle : MonoBehaviour
 {
@@ -10,7 +11,7 @@ public class OptionsToggle : MonoBehaviour
 	public bool isMusic;
 	public int turnTo;
 
-	void OnMouseDown()
+	void Switch()
 	{
 		PlayerProfile.instance.ButtonSound();
 		GameObject onButton = menu.OptionsSoundOn;

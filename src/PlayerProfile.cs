@@ -215,13 +215,18 @@ public class PlayerProfile : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Makes the profile new again and saved; the saved level state goes with it.
+	/// Makes the profile new again and saved; the saved level state goes with it. The new profile
+	/// has the music on.
 	/// </summary>
 	public void ClearSave()
 	{
 		PlayerPrefs.DeleteAll();
 		NewProfile();
 		Save();
+		if (MusicPlayer.instance != null)
+		{
+			MusicPlayer.instance.Play();
+		}
 	}
 
 	void OnApplicationPause()

@@ -55,19 +55,23 @@ public class MenuTests
 		Assert.True(play.Shows("OptionsSoundOff [DISABLED]"));
 		Assert.DoesNotContain("scene:", play.Do("tap PlayButton"));
 		play.Tap("OptionsSoundOff");
+		Assert.Equal(1, PlayerProfile.instance.pSoundOn);
+		play.Tap("OptionsSoundOn");
 		Assert.True(play.Shows("OptionsSoundOn [DISABLED]"));
+		Assert.True(play.Shows("OptionsSoundOff [NORMAL]"));
 		Assert.Equal(0, PlayerProfile.instance.pSoundOn);
-		play.Tap("OptionsMusicOff");
-		Assert.False(MusicPlaying());
 		play.Tap("OptionsMusicOn");
+		Assert.False(MusicPlaying());
+		play.Tap("OptionsMusicOff");
 		Assert.True(MusicPlaying());
-		play.Tap("OptionsContinue");
+		play.Do("tap OptionsMusicOn", "tap OptionsContinue");
 		Assert.False(play.Shows("OptionsSoundOn [DISABLED]"));
 		play.Restart();
 		Assert.Equal(0, PlayerProfile.instance.pSoundOn);
 		play.Do("tap OptionsButton", "tap OptionsReset");
 		Assert.Equal(1, PlayerProfile.instance.highestLevel);
 		Assert.Equal(1, PlayerProfile.instance.pSoundOn);
+		Assert.True(MusicPlaying());
 		Assert.False(play.Shows("OptionsReset [NORMAL]"));
 	}
 
