@@ -1,7 +1,7 @@
 // Host: plays the engine's part for the game, and no more. It sets the screen, the data folder and
 // the saved-preferences file, registers the prefab templates, sets up each scene by name, runs
 // frames of 1/30 s and takes typed commands from standard input:
-//   tap NAME [X Y]   a tap on the active object NAME (the mouse at X Y, by default its position)
+//   tap NAME [X Y]   a tap on the active object NAME on screen (the mouse at X Y, by default its position)
 //   wait SECONDS     game time passes
 //   look             what the screen shows
 //   quit             the app is suspended and closed (also at the end of input)
@@ -50,7 +50,7 @@ public class Host
 	void Tap(string name, float? x = null, float? y = null)
 	{
 		GameObject go = GameObject.Find(name);
-		if (go == null)
+		if (go == null || !OnScreen(go))
 		{
 			Engine.Out.WriteLine("no " + name + " on screen");
 			return;
@@ -60,14 +60,19 @@ public class Host
 		Frame();
 	}
 
+	// Objects parked or slid off the screen are neither shown nor tapped.
+	static bool OnScreen(GameObject go)
+	{
+		Vector3 at = go.transform.position;
+		return at.x >= 0f && at.x <= Screen.width && at.y >= 0f && at.y <= Screen.height;
+	}
+
 	public string Look()
 	{
 		StringBuilder screen = new StringBuilder("scene " + Engine.LoadedScene + "\n");
 		foreach (GameObject go in Engine.ActiveObjects())
 		{
-			// Objects parked or slid off the screen are not shown.
-			Vector3 at = go.transform.position;
-			if (at.x < 0f || at.x > Screen.width || at.y < 0f || at.y > Screen.height)
+			if (!OnScreen(go))
 				continue;
 			List<string> shows = new List<string>();
 			TextMesh text = go.GetComponent<TextMesh>();

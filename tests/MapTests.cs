@@ -53,6 +53,7 @@ public class MapTests
 		Assert.True(play.Shows("label \"Choose your shooters.\""));
 		Assert.True(play.Shows("Gun2"));
 		Assert.False(play.Shows("Gun1"));
+		Assert.Equal("no Gun11 on screen\n", play.Do("tap Gun11"));
 		Assert.DoesNotContain("scene:", play.Do("tap Continue"));
 		play.Tap("Gun2");
 		Assert.True(play.Shows("label \"Makeup Remover: shoots a wipe down its row.\""));

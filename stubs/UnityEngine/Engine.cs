@@ -221,12 +221,12 @@ namespace UnityEngine
 				AwakeTree(go);
 		}
 
-		// A tap: OnMouseDown on each script of the object, at the given mouse position.
+		// A tap: OnMouseDown on each script of the object that has started, at the given mouse position.
 		public static void MouseDown(GameObject go, Vector3 mouse)
 		{
 			Input.mousePosition = mouse;
 			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour mb && Live(mb))
+				if (c is MonoBehaviour mb && mb.started && Live(mb))
 					Call(mb, "OnMouseDown");
 		}
 
