@@ -215,8 +215,8 @@ public class PlayerProfile : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Makes the profile new again and saved; the saved level state goes with it. The new profile
-	/// has the music on.
+	/// Makes the profile new again and saved; the saved level state goes with it. The music plays
+	/// again when the new profile has it on.
 	/// </summary>
 	public void ClearSave()
 	{

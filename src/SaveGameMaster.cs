@@ -28,12 +28,13 @@ public class SaveGameMaster : MonoBehaviour
 	public void Load(string profileName, int slot)
 	{
 		PlayerProfile p = PlayerProfile.instance;
-		if (p == loaded && profileKey == profileName + "_" + slot + "_")
+		string key = profileName + "_" + slot + "_";
+		if (p == loaded && key == profileKey)
 		{
 			return;
 		}
 		loaded = p;
-		profileKey = profileName + "_" + slot + "_";
+		profileKey = key;
 		p.Level = GameSaving.GetInt(profileKey + "Level", p.Level);
 		p.highestLevel = GameSaving.GetInt(profileKey + "highestLevel", p.highestLevel);
 		p.pSoundOn = GameSaving.GetInt(profileKey + "pSoundOn", p.pSoundOn);
