@@ -179,7 +179,7 @@ static class Scenes
 		grid.gameObject.AddComponent<Collider>();
 		grid.sounds = Make.Many(5, i => Make.Sound(grid.gameObject));
 		grid.ec = Make.Add<EnemyController>("EnemyController").gameObject;
-		Make.Add<UIProgressBar>("ProgressBar", 480f, 620f);
+		UIProgressBar progress = Make.Add<UIProgressBar>("ProgressBar", 480f, 620f);
 		Make.Add<CardSelect>("CardSelect");
 		grid.TutorialPop = Tutorial().gameObject;
 
@@ -210,7 +210,7 @@ static class Scenes
 		grid.roadieUpgradeCircle = Make.Obj("RoadieUpgradeCircle", 180f, 620f);
 		grid.roadieProgressCover = Make.Obj("RoadieProgressCover", 160f, 570f);
 		grid.roadieProgressBar = Make.Add<UIProgressBar>("RoadieProgressBar", 160f, 570f);
-		grid.roadieText = Make.Add<TextMesh>("RoadieText", 180f, 620f);
+		grid.roadieText = Make.Add<TextMesh>("RoadieText", 0f, 0f, grid.roadieUpgradeCircle);
 
 		IGMPop pop = Make.Add<IGMPop>("IGMPop", 480f, 1130f);
 		pop.mapArt = Make.Add<PackedSprite>("MapArt", 0f, 0f, pop.gameObject);
@@ -227,6 +227,15 @@ static class Scenes
 		Make.Add<GameSpeedControl>("NormalSpeed", -20f, 0f, grid.speedHolder);
 		grid.survivalKillText = Make.Add<TextMesh>("SurvivalKills", 700f, 600f);
 		grid.survivalTimeText = Make.Add<TextMesh>("SurvivalTime", 500f, 600f);
+
+		// Its Awake fits the HUD to the screen before the grid's Start reads the cards' places.
+		AdjustGunHud hud = Make.Add<AdjustGunHud>("GunHud");
+		hud.goHudCard = grid.buttonRefs;
+		hud.Roadie = grid.roadie;
+		hud.RoadieBar = grid.roadieProgressBar.gameObject;
+		hud.RoadieBarCover = grid.roadieProgressCover;
+		hud.RoadieUpgradeCounter = grid.roadieUpgradeCircle;
+		hud.goProgressBar = progress.gameObject;
 	}
 
 	static void AlbumSelect()

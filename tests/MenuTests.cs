@@ -140,6 +140,8 @@ public class MenuTests
 		Assert.Equal(2f, GameObject.Find("HudCard2").transform.localScale.x);
 		play.Tap("Continue");
 		Assert.Equal(new Vector3(1080f, 640f, 0f), GameObject.Find("Background").transform.position);
+		Assert.Equal(new Vector3(120f, 1160f, 0f), GameObject.Find("Card2").transform.position);
+		Assert.Equal(2f, GameObject.Find("Card2").transform.localScale.x);
 		Assert.Equal(new Vector3(2f, 2f, 2f), GameObject.Find("Shannon(Clone)").transform.localScale);
 		Assert.Equal(new Vector3(2f, 2f, 2f), GameObject.Find("IGMPop").transform.localScale);
 	}
