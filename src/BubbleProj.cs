@@ -55,9 +55,7 @@ public class BubbleProj : MonoBehaviour {
 		int active = GameSaving.GetInt(s + "_active", 0);
         if (active > 0)
         {
-			// bActive stays false after a load until SetActive, so a save before that marks the
-			// shot inactive.
-			bActive = false;
+			bActive = true;
 			transform.localScale = new Vector3(screenScale, screenScale, screenScale);
             gameObject.active = true;
             var newloc = GameSaving.GetFloat(s + "_x", myTransform.position.x);

@@ -204,7 +204,8 @@ public class EnemyController : MonoBehaviour {
 	/// row above 5 means a random open row. Rows that no entry names get a fence.
 	/// </summary>
 	private void LoadLevelWin(string levelname) {
-		System.IO.StreamReader reader = new System.IO.StreamReader(Application.dataPath + "/Resources/" + levelname + ".txt");
+		string path = Application.dataPath + "/Resources/" + levelname + ".txt";
+		System.IO.StreamReader reader = System.IO.File.Exists(path) ? new System.IO.StreamReader(path) : null;
 		
 		if (reader == null) {
 			LoadLevel("level1");
@@ -241,6 +242,7 @@ public class EnemyController : MonoBehaviour {
 				myGrid.AddFence(i);
 			}
 		}
+		reader.Close();
 	}
 	private void LoadLevel(string levelname) {
 		if (Application.isEditor == false && Application.platform == RuntimePlatform.WindowsPlayer) {
@@ -330,7 +332,8 @@ public class EnemyController : MonoBehaviour {
 	/// Easy mode scales hp and shieldHP by 0.8 except on level 0.
 	/// </summary>
 	private GroupieAttributes LoadGroupieAttributesWin(string type) {
-		System.IO.StreamReader reader = new System.IO.StreamReader(Application.dataPath + "/Resources/" + type + ".txt");
+		string path = Application.dataPath + "/Resources/" + type + ".txt";
+		System.IO.StreamReader reader = System.IO.File.Exists(path) ? new System.IO.StreamReader(path) : null;
 		string line;
 		GroupieAttributes tmp = new GroupieAttributes();
 		if (reader == null) {
@@ -370,6 +373,7 @@ public class EnemyController : MonoBehaviour {
 			}
 			num++;
 		}
+		reader.Close();
 		return tmp;
 		
 	}

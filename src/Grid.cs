@@ -428,7 +428,7 @@ public class Grid:MonoBehaviour
         {
             float newY = 577f * (Screen.height / 600f);
             survivalTimeText.gameObject.transform.position = new Vector3(Screen.width * (survivalTimeText.gameObject.transform.position.x / 960f), newY, survivalTimeText.gameObject.transform.position.z);
-             survivalKillText.gameObject.transform.position = new Vector3(Screen.width * (survivalKillText.gameObject.transform.position.x / 940f), newY, survivalKillText.gameObject.transform.position.z);
+             survivalKillText.gameObject.transform.position = new Vector3(Screen.width * (survivalKillText.gameObject.transform.position.x / 960f), newY, survivalKillText.gameObject.transform.position.z);
         }
 
 
@@ -1438,6 +1438,10 @@ public class Grid:MonoBehaviour
     void LoadGuns()
     {
 		AddTimeLine("load guns begin ");
+        if (PlayerProfile.instance.numGunsSelected == 0)
+        {
+            PlayerProfile.instance.AllTheGuns();
+        }
         int numTypes = PlayerProfile.instance.numGunsSelected;
         if (numTypes > MAXGUNSELECTED)
             numTypes = MAXGUNSELECTED;
@@ -1495,7 +1499,7 @@ public class Grid:MonoBehaviour
     GunAttributes LoadGunAttributesWin(string type)
     {
         string path = Application.dataPath + "/Resources/" + type + ".txt";
-        StreamReader theReader = new StreamReader(path);
+        StreamReader theReader = File.Exists(path) ? new StreamReader(path) : null;
         if (theReader == null)
         {
             return new GunAttributes();
@@ -1535,6 +1539,7 @@ public class Grid:MonoBehaviour
             }
             lines++;
         }
+        theReader.Close();
         return ga;
     }
 

@@ -172,9 +172,9 @@ public class Gun : MonoBehaviour
 			state = GameSaving.GetInt(key+"_state");
 			
 			gunlevel = GameSaving.GetInt(key+"_gunlevel", 1);
-			// A restored sprinkler registers with the grid here, just as Activate does for a newly
-			// placed one.
-			if (type==13)
+			// A restored sprinkler that is not disabled registers with the grid here, just as Activate
+			// does for a newly placed one.
+			if (type==13 && GameSaving.GetInt(key+"_disabled", 0) == 0)
 			{
 				myGrid.AddSprinkler();
 			}
@@ -232,8 +232,10 @@ public class Gun : MonoBehaviour
 			// pLifeTime is restored as saved and not rebased, unlike the other timers.
 			pLifeTime = GameSaving.GetFloat(key+"_gumLifeTime", 60.0f);
 			
+			// currTime is when the fade began, so its saved offset is the time already faded and
+			// stays negative.
 			delay = GameSaving.GetFloat(key+"_gumCurrTime", 0.0f);
-			if (delay < 0.0f) { delay = 0.0f; }
+			if (delay > 0.0f) { delay = 0.0f; }
 			currTime = myGrid.fRunTime + delay;
 			
 			
@@ -660,7 +662,7 @@ public class Gun : MonoBehaviour
 		crownFront.SetActive(false);
 		}
 		
-		if (type == 13)
+		if (type == 13 && !pDisabled)
 		{
 			myGrid.RemoveSprinkler();
 		}
@@ -741,7 +743,7 @@ public class Gun : MonoBehaviour
 		crownFront.SetActive(false);
 		}
 		
-		if (type == 13)
+		if (type == 13 && !pDisabled)
 		{
 			myGrid.RemoveSprinkler();
 		}
@@ -1367,7 +1369,7 @@ public class Gun : MonoBehaviour
 					 power = myAttrib.attackPower + mod * myAttrib.attackPower;
 				}
 					
-					myGrid.DamageOnSquare(myRow, myCol, myAttrib.attackPower, type);
+					myGrid.DamageOnSquare(myRow, myCol, power, type);
 					
 					myGrid.DamageOnSquare(myRow, myCol-1, power, type);
 					myGrid.DamageOnSquare(myRow, myCol+1, power, type);

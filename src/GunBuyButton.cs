@@ -157,9 +157,9 @@ public class GunBuyButton : MonoBehaviour {
 		// second.
 		if(PlayerProfile.instance.Level == 0 && (int)(myGrid.fRunTime) % (25 * 6)  == 0 && (int)(myGrid.fRunTime) / (25 * 6) != survivalLevel) {
 			survivalLevel =  (int)(myGrid.fRunTime) / (25 * 6);
-			// The raise adds to the already raised cost, so increases stack: 100 becomes 125 at
-			// level 1 and then 175 at level 2.
-			int tempTime = (int)(gunCosts[type]) + survivalLevel * 25;
+			// The raise adds 25 to the already raised cost: 100 becomes 125 at level 1 and then 150
+			// at level 2, as a run loaded at that level gets.
+			int tempTime = (int)(gunCosts[type]) + 25;
 			if(tempTime > 700) {
 				tempTime = 700;
 			}
@@ -176,7 +176,7 @@ public class GunBuyButton : MonoBehaviour {
 		if(isCharge) {
 			// perCent falls from 1 to 0 as the charge runs out; with 16 frames, halfway gives 16 -
 			// 8 = frame 8, clamped to 0..15.
-			float perCent = (okToBuyTime - myGrid.fRunTime) / gunChargeTime[type];
+			float perCent = (okToBuyTime - myGrid.fRunTime) / (gunChargeTime[type] / myGrid.fGameSpeed);
 			int cInc = 16 - (int)(16.0f * perCent);
 			if(cInc < 0) {
 				cInc = 0;

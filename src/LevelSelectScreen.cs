@@ -27,11 +27,8 @@ public class LevelSelectScreen : MonoBehaviour {
 	 
 	// Use this for initialization
 	void Awake () {
-		// Runs ten times, so the font is scaled by the height ratio ten times over; each pass also
-		// rounds down.
-		for(int i = 0; i < 10; i++) {
-			myStyle.fontSize = Mathf.FloorToInt(myStyle.fontSize * (Screen.height / 600.0f));
-		}
+		// The font is scaled by the height ratio once and rounded down.
+		myStyle.fontSize = Mathf.FloorToInt(myStyle.fontSize * (Screen.height / 600.0f));
 		// Authored for a height of 600.
 		yPos = yPos * (Screen.height / 600.0f);
 		Setup ();

@@ -210,6 +210,7 @@ public class MainMenu : MonoBehaviour
 		OptionsMusicOn.active = false;
 		OptionsMusicOff.active = false;
 		OptionsReset.active = false;
+		UnBlur();
 	}
 	
 	void WipeSave()

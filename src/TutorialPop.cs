@@ -69,7 +69,7 @@ public class TutorialPop : MonoBehaviour
 			yloc = yloc * .42f;
 		}
 		
-		tutorialArrow.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+		tutorialArrow.transform.rotation = new Quaternion(0f, 0f, 0f, 1f);
 		if (type == 2 || type == 4 || type == 8)
 		{
 			xloc = -4f;

@@ -22,6 +22,8 @@ public class MapTests
 		Assert.False(play.Shows("Dot8"));
 		play.Tap("Star3");
 		Assert.True(play.Shows("label \"21\""));
+		// The labels' font, authored for a height of 600, is scaled once to the 640 of the screen.
+		Assert.Equal(21, ((LevelSelectScreen)Object.FindObjectOfType(typeof(LevelSelectScreen))).myStyle.fontSize);
 		Assert.True(play.Shows("LevelSelect/Level4/Level4Star2 [anim 1]"));
 		Assert.False(play.Shows("LevelSelect/Level4/Level4Star3 [anim 1]"));
 		Assert.True(play.Shows("LevelSelect/Level4/Level4Unlock [anim 24]"));

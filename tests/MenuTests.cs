@@ -66,6 +66,7 @@ public class MenuTests
 		Assert.True(MusicPlaying());
 		play.Do("tap OptionsMusicOn", "tap OptionsContinue");
 		Assert.False(play.Shows("OptionsSoundOn [DISABLED]"));
+		Assert.False(play.Shows("OptionsCamera"));
 		play.Restart();
 		Assert.Equal(0, PlayerProfile.instance.pSoundOn);
 		play.Do("tap OptionsButton", "tap OptionsReset");
