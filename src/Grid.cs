@@ -412,10 +412,6 @@ public class Grid:MonoBehaviour
     {
 		AddTimeLine("start ");
 
-        LoadGuns();
-
-		AddTimeLine("load guns ");
-
         roadieText.gameObject.active = false;
         roadieProgressCover.active = false;
         roadieUpgradeCircle.active = false;
@@ -517,6 +513,10 @@ public class Grid:MonoBehaviour
             }
             AddTimeLine("not extra complete ");
         }
+        // The pool is built after the branches above, which choose every gun when none is chosen.
+        LoadGuns();
+
+		AddTimeLine("load guns ");
         PlayerProfile.instance.isPlaying = 1;
 
         AddTimeLine("preload ");
@@ -1438,10 +1438,6 @@ public class Grid:MonoBehaviour
     void LoadGuns()
     {
 		AddTimeLine("load guns begin ");
-        if (PlayerProfile.instance.numGunsSelected == 0)
-        {
-            PlayerProfile.instance.AllTheGuns();
-        }
         int numTypes = PlayerProfile.instance.numGunsSelected;
         if (numTypes > MAXGUNSELECTED)
             numTypes = MAXGUNSELECTED;

@@ -172,12 +172,6 @@ public class Gun : MonoBehaviour
 			state = GameSaving.GetInt(key+"_state");
 			
 			gunlevel = GameSaving.GetInt(key+"_gunlevel", 1);
-			// A restored sprinkler that is not disabled registers with the grid here, just as Activate
-			// does for a newly placed one.
-			if (type==13 && GameSaving.GetInt(key+"_disabled", 0) == 0)
-			{
-				myGrid.AddSprinkler();
-			}
 			
 			// The saved animation and frame cannot be replayed yet. Update replays them on its
 			// first frame and clears doLoad.
@@ -208,6 +202,12 @@ public class Gun : MonoBehaviour
 			} else
 			{
 				pDisabled = false;
+			}
+			// A restored sprinkler that is not disabled registers with the grid here, just as Activate
+			// does for a newly placed one.
+			if (type==13 && !pDisabled)
+			{
+				myGrid.AddSprinkler();
 			}
 			
 			// Saved delays are remaining seconds, rebased onto the current run clock. For example,
