@@ -91,7 +91,7 @@ public class AdjustGunHud : MonoBehaviour {
 	/// Call once per object; each call multiplies scale again.
 	/// </summary>
 	void SpriteScale(GameObject ThatSprite) {
-		float multiplier = (float)Screen.height/PERMAHEIGHT;
+		float multiplier = Screen.height/PERMAHEIGHT;
 				
         Vector3 oldPosition = ThatSprite.transform.localPosition;
         ThatSprite.transform.localScale = ThatSprite.transform.localScale * multiplier;

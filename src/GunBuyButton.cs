@@ -98,7 +98,7 @@ public class GunBuyButton : MonoBehaviour {
 			int tempCost = (int)gunCosts[type];
 			// Price frames go in steps of 25 starting at 25: a cost of 100 gives (100 - 25) / 25 =
 			// 3.
-			tempCost = ((int)tempCost -  25) / 25;
+			tempCost = (tempCost -  25) / 25;
 			sprite.PlayAnim(tempCost);
 			
 		}
@@ -110,7 +110,7 @@ public class GunBuyButton : MonoBehaviour {
 			
 			PackedSprite sprite = myDullPriceTag.GetComponent<PackedSprite>();
 			int tempCost = (int)gunCosts[type];
-			tempCost = ((int)tempCost -  25) / 25;
+			tempCost = (tempCost -  25) / 25;
 			sprite.PlayAnim(tempCost);
 			
 		}
@@ -142,7 +142,7 @@ public class GunBuyButton : MonoBehaviour {
 				tempTime = 700;
 			}
 			gunCosts[type] = tempTime;
-			tempTime = ((int)tempTime - 25) / 25;
+			tempTime = (tempTime - 25) / 25;
 			
 			PackedSprite sprite = myDullPriceTag.GetComponent<PackedSprite>();
 			sprite.PlayAnim(tempTime);
@@ -164,7 +164,7 @@ public class GunBuyButton : MonoBehaviour {
 				tempTime = 700;
 			}
 			gunCosts[type] = tempTime;
-			tempTime = ((int)tempTime - 25) / 25;
+			tempTime = (tempTime - 25) / 25;
 			PackedSprite sprite = myDullPriceTag.GetComponent<PackedSprite>();
 			sprite.PlayAnim(tempTime);
 			

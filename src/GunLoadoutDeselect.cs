@@ -116,7 +116,7 @@ public class GunLoadoutDeselect : MonoBehaviour {
 			// frame as (cost - 25) / 25.
 			if(on == 3) {
 				cost = int.Parse(line);
-				cost = ((int)cost - 25) / 25;
+				cost = (cost - 25) / 25;
 			}
 			on++;
 		}
@@ -137,7 +137,7 @@ public class GunLoadoutDeselect : MonoBehaviour {
 		while((line = fileStream.ReadLine()) != null) {
 			if(on == 3) {
 				cost = int.Parse(line);
-				cost = ((int)cost - 25) / 25;
+				cost = (cost - 25) / 25;
 			}
 			on++;
 		}

@@ -37,7 +37,7 @@ public class IGMPop : MonoBehaviour {
 		float XPos = myTransform.position.x / 960.0f; 
 		float YPos = myTransform.position.y / 640.0f; 
 		
-		myTransform.position =  new Vector3((float)Screen.width * XPos, (float)Screen.height * YPos, myTransform.position.z);
+		myTransform.position =  new Vector3(Screen.width * XPos, Screen.height * YPos, myTransform.position.z);
 		
 		// Base speeds are first cut to five sixths, then scaled by screen height.
 		hideSpeed *= 0.83333f;
@@ -123,8 +123,7 @@ public class IGMPop : MonoBehaviour {
 	public void ForceShow() {
 		ShowButtons();
 		
-		float newY = (float)downY;
-		transform.position =  new Vector3(transform.position.x, newY, transform.position.z);
+		transform.position =  new Vector3(transform.position.x, downY, transform.position.z);
 		moveDir = -showSpeed;
 		moving = true;
 		blanket.active = true;

@@ -27,8 +27,8 @@ public class LoadoutStart : MonoBehaviour
     {
 		// Offsets are authored for a 600 pixel tall screen; at 1200 pixels high an offset of 10
 		// becomes 20.
-		textXoff = buttonRefs[0].transform.position.x + (textXoff*((float)Screen.height/(float)600));
-		textYoff = textYoff * ((float)Screen.height/(float)600);
+		textXoff = buttonRefs[0].transform.position.x + (textXoff*(Screen.height/600f));
+		textYoff = textYoff * (Screen.height/600f);
 		
 		// Selection is wiped first, so the HUD row starts empty except for the guns auto-selected
 		// below.
