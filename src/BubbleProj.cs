@@ -303,12 +303,12 @@ public class BubbleProj : MonoBehaviour {
 					
 					// Device 3 and 2 shrink the jump to 83% and 42%; the y value moves x and the x
 					// value moves y.
-					if(PlayerProfile.instance.device == 3)
+					if(PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
 					{
 						xAdj *= 0.83f;
 						yAdj *= 0.83f;
 					}
-					else if(PlayerProfile.instance.device == 2)
+					else if(PlayerProfile.instance.device == DisplayDevice.iPhone)
 					{
 						xAdj *= 0.42f;
 						yAdj *= 0.42f;					
@@ -321,11 +321,11 @@ public class BubbleProj : MonoBehaviour {
 					// Type 11 jumps forward three quarters of a column width after a hit.
 					float offsetX = (myGrid.gridX[1] - myGrid.gridX[0]) * .75f;
 					
-					if(PlayerProfile.instance.device == 3)
+					if(PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
 					{
 						offsetX *= 0.83f;
 					}
-					else if(PlayerProfile.instance.device == 2)
+					else if(PlayerProfile.instance.device == DisplayDevice.iPhone)
 					{
 						offsetX *= 0.42f;					
 					}

@@ -32,7 +32,7 @@ public class Centerfold : MonoBehaviour {
 		string filename = "Text/Centerfold" + myType;
 		
 		// Device 2 reads its text from the Iphone folder.
-		if(PlayerProfile.instance.device == 2)
+		if(PlayerProfile.instance.device == DisplayDevice.iPhone)
 			filename = "Text/Iphone/Centerfold" + myType;
 		
 		UnityEngine.Debug.Log("loading centerfold from " + filename);

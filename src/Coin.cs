@@ -121,11 +121,11 @@ public class Coin : MonoBehaviour {
 			// Fall speed is 600 units per second, or 498 on device 3 and 252 on device 2.
 			float offset = 600f;
 
-            if (PlayerProfile.instance.device == 3)
+            if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
             {
                 offset *= 0.83f;
             }
-            else if (PlayerProfile.instance.device == 2)
+            else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
             {
                 offset *= 0.42f;
             }

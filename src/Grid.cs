@@ -206,11 +206,11 @@ public class Grid:MonoBehaviour
 
         state = 0;
         string bodyPrefabName = "GunStuff/Coin";
-        if (PlayerProfile.instance.device == 3)
+        if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
         {
             bodyPrefabName = "Retina/GunStuff/Coin";
         }
-        else if (PlayerProfile.instance.device == 2)
+        else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
         {
             bodyPrefabName = "Iphone/GunStuff/Coin";
         }
@@ -242,11 +242,11 @@ public class Grid:MonoBehaviour
         ecScript.SetStartLevel(testLevel);
 
         bodyPrefabName = "GunStuff/Explode";
-        if (PlayerProfile.instance.device == 3)
+        if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
         {
             bodyPrefabName = "Retina/GunStuff/Explode";
         }
-        else if (PlayerProfile.instance.device == 2)
+        else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
         {
             bodyPrefabName = "Iphone/GunStuff/Explode";
         }
@@ -257,11 +257,11 @@ public class Grid:MonoBehaviour
             GunExplode[i].active = false;
         }
         bodyPrefabName = "SlimeFoot";
-        if (PlayerProfile.instance.device == 3)
+        if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
         {
             bodyPrefabName = "Retina/SlimeFoot";
         }
-        else if (PlayerProfile.instance.device == 2)
+        else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
         {
             bodyPrefabName = "Iphone/SlimeFoot";
         }
@@ -320,11 +320,11 @@ public class Grid:MonoBehaviour
         else if (testLevel < 21)
         {
             bodyPrefabName = "backgrounds/bgwithgrid2";
-            if (PlayerProfile.instance.device == 3)
+            if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
             {
                 bodyPrefabName = "Retina/backgrounds/bgwithgrid2";
             }
-            else if (PlayerProfile.instance.device == 2)
+            else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
             {
                 bodyPrefabName = "Iphone/backgrounds/bgwithgrid2";
             }
@@ -334,11 +334,11 @@ public class Grid:MonoBehaviour
         else if (testLevel < 31)
         {
             bodyPrefabName = "backgrounds/bgwithgrid3";
-            if (PlayerProfile.instance.device == 3)
+            if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
             {
                 bodyPrefabName = "Retina/backgrounds/bgwithgrid3";
             }
-            else if (PlayerProfile.instance.device == 2)
+            else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
             {
                 bodyPrefabName = "Iphone/backgrounds/bgwithgrid3";
             }
@@ -348,11 +348,11 @@ public class Grid:MonoBehaviour
         else if (testLevel < 41)
         {
             bodyPrefabName = "backgrounds/bgwithgrid4";
-            if (PlayerProfile.instance.device == 3)
+            if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
             {
                 bodyPrefabName = "Retina/backgrounds/bgwithgrid4";
             }
-            else if (PlayerProfile.instance.device == 2)
+            else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
             {
                 bodyPrefabName = "Iphone/backgrounds/bgwithgrid4";
             }
@@ -362,11 +362,11 @@ public class Grid:MonoBehaviour
         else if (testLevel < 51)
         {
             bodyPrefabName = "backgrounds/bgwithgrid5";
-            if (PlayerProfile.instance.device == 3)
+            if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
             {
                 bodyPrefabName = "Retina/backgrounds/bgwithgrid5";
             }
-            else if (PlayerProfile.instance.device == 2)
+            else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
             {
                 bodyPrefabName = "Iphone/backgrounds/bgwithgrid5";
             }
@@ -376,11 +376,11 @@ public class Grid:MonoBehaviour
         else if (testLevel < 61)
         {
             bodyPrefabName = "backgrounds/bgwithgrid6";
-            if (PlayerProfile.instance.device == 3)
+            if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
             {
                 bodyPrefabName = "Retina/backgrounds/bgwithgrid6";
             }
-            else if (PlayerProfile.instance.device == 2)
+            else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
             {
                 bodyPrefabName = "Iphone/backgrounds/bgwithgrid6";
             }
@@ -390,11 +390,11 @@ public class Grid:MonoBehaviour
         else
         {
             bodyPrefabName = "backgrounds/bgwithgrid7";
-            if (PlayerProfile.instance.device == 3)
+            if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
             {
                 bodyPrefabName = "Retina/backgrounds/bgwithgrid7";
             }
-            else if (PlayerProfile.instance.device == 2)
+            else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
             {
                 bodyPrefabName = "Iphone/backgrounds/bgwithgrid7";
             }
@@ -606,11 +606,11 @@ public class Grid:MonoBehaviour
     public void AddFence(int row)
     {
         string bodyPrefabName = "Fence";
-        if (PlayerProfile.instance.device == 3)
+        if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
         {
             bodyPrefabName = "Retina/Fence";
         }
-        else if (PlayerProfile.instance.device == 2)
+        else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
         {
             bodyPrefabName = "Iphone/Fence";
         }
@@ -666,11 +666,11 @@ public class Grid:MonoBehaviour
                 MusicPlayer.instance.Stop();
             }
             string bodyPrefabName = "LevelCompleteAnim";
-            if (PlayerProfile.instance.device == 3)
+            if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
             {
                 bodyPrefabName = "Retina/LevelCompleteAnim";
             }
-            else if (PlayerProfile.instance.device == 2)
+            else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
             {
                 bodyPrefabName = "Iphone/LevelCompleteAnim";
             }
@@ -680,11 +680,11 @@ public class Grid:MonoBehaviour
             if (PlayerProfile.instance.Level == 0)
             {
                 bodyPrefabName = "LevelOverSurvivalPopParent";
-                if (PlayerProfile.instance.device == 3)
+                if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
                 {
                     bodyPrefabName = "Retina/LevelOverSurvivalPopParent";
                 }
-                else if (PlayerProfile.instance.device == 2)
+                else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
                 {
                     bodyPrefabName = "Iphone/LevelOverSurvivalPopParent";
                 }
@@ -693,11 +693,11 @@ public class Grid:MonoBehaviour
             else if (PlayerProfile.instance.Level == 70)
             {
                 bodyPrefabName = "GameOverPopParent";
-                if (PlayerProfile.instance.device == 3)
+                if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
                 {
                     bodyPrefabName = "Retina/GameOverPopParent";
                 }
-                else if (PlayerProfile.instance.device == 2)
+                else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
                 {
                     bodyPrefabName = "Iphone/GameOverPopParent";
                 }
@@ -706,11 +706,11 @@ public class Grid:MonoBehaviour
             else
             {
                 bodyPrefabName = "LevelOverPopParent";
-                if (PlayerProfile.instance.device == 3)
+                if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
                 {
                     bodyPrefabName = "Retina/LevelOverPopParent";
                 }
-                else if (PlayerProfile.instance.device == 2)
+                else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
                 {
                     bodyPrefabName = "Iphone/LevelOverPopParent";
                 }
@@ -938,11 +938,11 @@ public class Grid:MonoBehaviour
                 MusicPlayer.instance.Stop();
             }
             string bodyPrefabName = "LevelFailedAnim";
-            if (PlayerProfile.instance.device == 3)
+            if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
             {
                 bodyPrefabName = "Retina/LevelFailedAnim";
             }
-            else if (PlayerProfile.instance.device == 2)
+            else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
             {
                 bodyPrefabName = "Iphone/LevelFailedAnim";
             }
@@ -952,11 +952,11 @@ public class Grid:MonoBehaviour
             if (PlayerProfile.instance.Level != 0)
             {
                 bodyPrefabName = "LevelOverPopParent";
-                if (PlayerProfile.instance.device == 3)
+                if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
                 {
                     bodyPrefabName = "Retina/LevelOverPopParent";
                 }
-                else if (PlayerProfile.instance.device == 2)
+                else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
                 {
                     bodyPrefabName = "Iphone/LevelOverPopParent";
                 }
@@ -965,11 +965,11 @@ public class Grid:MonoBehaviour
             else
             {
                 bodyPrefabName = "LevelOverSurvivalPopParent";
-                if (PlayerProfile.instance.device == 3)
+                if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
                 {
                     bodyPrefabName = "Retina/LevelOverSurvivalPopParent";
                 }
-                else if (PlayerProfile.instance.device == 2)
+                else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
                 {
                     bodyPrefabName = "Iphone/LevelOverSurvivalPopParent";
                 }
@@ -1407,14 +1407,14 @@ public class Grid:MonoBehaviour
 
         // Device 3 and device 2 scale speeds by 0.83 and 0.42, the same factors used for the
         // coin's drop height, so motion stays in step with the art size for those devices.
-        if (PlayerProfile.instance.device == 3)
+        if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
         {
             cannonSpeed = cannonSpeed * 0.83f;
             makeUpSpeed = makeUpSpeed * 0.83f;
             bombSpeed = bombSpeed * 0.83f;
             mudSlimeSpeed = mudSlimeSpeed * 0.83f;
         }
-        else if (PlayerProfile.instance.device == 2)
+        else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
         {
             cannonSpeed = cannonSpeed * 0.42f;
             makeUpSpeed = makeUpSpeed * 0.42f;
@@ -1469,11 +1469,11 @@ public class Grid:MonoBehaviour
     int GunLoad(string name, int num, int type, int numload)
     {
         string bodyPrefabName = "Guns/" + name;
-        if (PlayerProfile.instance.device == 3)
+        if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
         {
             bodyPrefabName = "Retina/Guns/" + name;
         }
-        else if (PlayerProfile.instance.device == 2)
+        else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
         {
             bodyPrefabName = "Iphone/Guns/" + name;
         }
@@ -1717,11 +1717,11 @@ public class Grid:MonoBehaviour
                             // start height is scaled by the same per-device factors used for
                             // projectile speeds.
                             dest2.y = 850f;
-                            if (PlayerProfile.instance.device == 3)
+                            if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
                             {
                                 dest2.y = dest2.y * 0.83f;
                             }
-                            else if (PlayerProfile.instance.device == 2)
+                            else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
                             {
                                 dest2.y = dest2.y * 0.42f;
                             }

@@ -985,11 +985,11 @@ public class Groupie : MonoBehaviour {
 
 			//~~~???Proj width is 40*unitscaler
 			float pwid = 40f;
-			if(PlayerProfile.instance.device == 3) {
+			if(PlayerProfile.instance.device == DisplayDevice.iPhoneRetina) {
 				//add some extra room for the projectile's width, tighten the rest
 				//otherwise than that, the rest of the rect will still be narrower to play it safe
 				pwid *= 0.83f;
-			} else if(PlayerProfile.instance.device == 2) {
+			} else if(PlayerProfile.instance.device == DisplayDevice.iPhone) {
 				pwid *= 0.42f;
 			}
 

@@ -1493,11 +1493,11 @@ public class Gun : MonoBehaviour
 		float offset = 8.0f;
 		float offset2 = 50.0f;
 		
-		if (PlayerProfile.instance.device == 3)
+		if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
 		{
 					offset = offset * 0.83f;
 					offset2 = offset2 * 0.83f;
-		} else if (PlayerProfile.instance.device == 2)
+		} else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
 		{
 					offset = offset * 0.42f;
 					offset2 = offset2 * 0.42f;

@@ -86,9 +86,9 @@ public class Shannon : MonoBehaviour
 	void Start ()
 	{
 		string rPath = "GunStuff/Shockwave";
-		if (PlayerProfile.instance.device == 3)
+		if (PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
 			rPath = "Retina/GunStuff/Shockwave";
-		else if (PlayerProfile.instance.device == 2)
+		else if (PlayerProfile.instance.device == DisplayDevice.iPhone)
 			rPath = "Iphone/GunStuff/Shockwave";
 		
 		GameObject go = (GameObject)Instantiate(Resources.Load(rPath));

@@ -125,11 +125,11 @@ public class Shockwave : MonoBehaviour
 		// The step per frame is capped at 89, scaled for devices 3 and 2. For example, a 0.5
 		// second frame at 996 per second would move 498 but is cut to 89.
 		float startX = 89f;
-		if ( PlayerProfile.instance.device == 3)
+		if ( PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
 		{
 			startX *= .8333f;
 		}
-		else if ( PlayerProfile.instance.device == 2)
+		else if ( PlayerProfile.instance.device == DisplayDevice.iPhone)
 		{
 			startX *= .4166f;
 		}
@@ -143,11 +143,11 @@ public class Shockwave : MonoBehaviour
 		myTransform.position = new Vector3(nextX, myTransform.position.y, myTransform.position.z);
 		
 		float maxX = 1100f;
-		if ( PlayerProfile.instance.device == 3)
+		if ( PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
 		{
 			maxX = 1000f;
 		}
-		else if ( PlayerProfile.instance.device == 2)
+		else if ( PlayerProfile.instance.device == DisplayDevice.iPhone)
 		{
 			maxX = 500f;
 		}

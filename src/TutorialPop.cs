@@ -58,12 +58,12 @@ public class TutorialPop : MonoBehaviour
 		float xloc = -53f;
 		float yloc = -75f;
 		
-		if ( PlayerProfile.instance.device == 3)
+		if ( PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
 		{
 			xloc = xloc * .83f;
 			yloc = yloc * .83f;
 		}
-		else if ( PlayerProfile.instance.device == 2)
+		else if ( PlayerProfile.instance.device == DisplayDevice.iPhone)
 		{
 			xloc = xloc * .42f;
 			yloc = yloc * .42f;
@@ -74,12 +74,12 @@ public class TutorialPop : MonoBehaviour
 		{
 			xloc = -4f;
 			yloc = -30f;
-			if ( PlayerProfile.instance.device == 3)
+			if ( PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
 			{
 				xloc = xloc * .83f;
 				yloc = yloc * .83f;
 			}
-			else if ( PlayerProfile.instance.device == 2)
+			else if ( PlayerProfile.instance.device == DisplayDevice.iPhone)
 			{
 				xloc = xloc * .42f;
 				yloc = yloc * .42f;
@@ -90,12 +90,12 @@ public class TutorialPop : MonoBehaviour
 			// Type 7 mirrors the default offset and turns the arrow the other way.
 			xloc = 53f;
 			yloc = 75f;
-			if ( PlayerProfile.instance.device == 3)
+			if ( PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
 			{
 				xloc = xloc * .83f;
 				yloc = yloc * .83f;
 			}
-			else if ( PlayerProfile.instance.device == 2)
+			else if ( PlayerProfile.instance.device == DisplayDevice.iPhone)
 			{
 				xloc = xloc * .42f;
 				yloc = yloc * .42f;
@@ -105,17 +105,17 @@ public class TutorialPop : MonoBehaviour
 		}
 		else if (type == 3 || type == 5)
 		{
-			if ( PlayerProfile.instance.device == 3 || PlayerProfile.instance.device == 2)
+			if ( PlayerProfile.instance.device == DisplayDevice.iPhoneRetina || PlayerProfile.instance.device == DisplayDevice.iPhone)
 			{
 				tutorialArrow.transform.rotation = new Quaternion(0f, -180f, 0f, 0f);
 			}
 			
 			// Types 3 and 5 also shift the arrow right by 80 on device 3 and 40 on device 2.
-			if ( PlayerProfile.instance.device == 3)
+			if ( PlayerProfile.instance.device == DisplayDevice.iPhoneRetina)
 			{
 				xloc = xloc + 80f;
 			}
-			else if ( PlayerProfile.instance.device == 2)
+			else if ( PlayerProfile.instance.device == DisplayDevice.iPhone)
 			{
 				xloc = xloc + 40f;
 			}
