@@ -187,7 +187,7 @@ public class BabyProj : MonoBehaviour
         {
             // Type 15 hits its cell and the neighbours above, below and behind for a fixed 200,
             // then vanishes without a hit animation.
-            if (type == 15)
+            if (type == Constants.GROUPIE_Biker)
             {
                 attackThisGun = myGrid.GetGunAt(myRow, col);
                 attackThisGun.Hurt(200f);

@@ -278,7 +278,7 @@ public class BubbleProj : MonoBehaviour {
 			if (returnval == true)
 			{
 				//I HIT AN ENEMY
-				if (myType == 4 || myType == 11)//it's a lesser, do extra
+				if (myType == Constants.GUN_MakeupCannon || myType == Constants.GUN_Mud)//it's a lesser, do extra
 				{
 					if (PlayerProfile.instance.Level != 0)
 					{
@@ -316,7 +316,7 @@ public class BubbleProj : MonoBehaviour {
 
 					myTransform.position = new Vector3(myTransform.position.x - yAdj, myTransform.position.y + xAdj, myTransform.position.z);
 				}
-				else if (myType == 11)
+				else if (myType == Constants.GUN_Mud)
 				{
 					// Type 11 jumps forward three quarters of a column width after a hit.
 					float offsetX = (myGrid.gridX[1] - myGrid.gridX[0]) * .75f;

@@ -475,7 +475,7 @@ public class EnemyController : MonoBehaviour {
 	/// </summary>
 	public void AddTexterFriends(int row) {
 		for (int i=0;i<usedGroupies;i++) {
-			if (myEnemy[i].GetActive() == false && myEnemy[i].myType == 4) {
+			if (myEnemy[i].GetActive() == false && myEnemy[i].myType == Constants.GROUPIE_TexterFriend) {
 				myEnemy[i].SetActive(true);
 				float curryval = 0f;
 				float curryval2 = 0f;

@@ -1024,7 +1024,7 @@ public class Grid:MonoBehaviour
         if (!bDoingUpgrades)
         {
             //Gum, stink bomb and bomb guns don't explode when removed.
-            if (GunArray[row, col].type != 14 && GunArray[row, col].type != 6 && GunArray[row, col].type != 8)
+            if (GunArray[row, col].type != Constants.GUN_Stinkbomb && GunArray[row, col].type != Constants.GUN_Gum && GunArray[row, col].type != Constants.GUN_MakeupBomb)
             {
 
                 // Explosions come from a pool of 10. Setting i to 11 ends the search after the
@@ -1060,7 +1060,7 @@ public class Grid:MonoBehaviour
         }
 
         // When gum is excluded, a gum gun counts as an empty square.
-        if (!includegum && isGunArray[row, col] && GunArray[row, col].type == 6)
+        if (!includegum && isGunArray[row, col] && GunArray[row, col].type == Constants.GUN_Gum)
         {
             return false;
         }
@@ -1202,11 +1202,11 @@ public class Grid:MonoBehaviour
         if (toUpgrade != null)
         {
             // These types return before any purchase, so upgrading them never costs money.
-            if (toUpgrade.type == 1 || toUpgrade.type == 3 ||
-                toUpgrade.type == 6 || toUpgrade.type == 7 ||
-                toUpgrade.type == 8 || toUpgrade.type == 9 ||
-                toUpgrade.type == 10 || toUpgrade.type == 12 ||
-                toUpgrade.type == 14)
+            if (toUpgrade.type == Constants.GUN_Security || toUpgrade.type == Constants.GUN_MoneyTree ||
+                toUpgrade.type == Constants.GUN_Gum || toUpgrade.type == Constants.GUN_HairCurler ||
+                toUpgrade.type == Constants.GUN_MakeupBomb || toUpgrade.type == Constants.GUN_Math ||
+                toUpgrade.type == Constants.GUN_Mirror || toUpgrade.type == Constants.GUN_Springboard ||
+                toUpgrade.type == Constants.GUN_Stinkbomb)
             {
                 return;
             }

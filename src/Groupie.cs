@@ -70,7 +70,7 @@ public class Groupie : MonoBehaviour {
 
 	// Use this for initialization
 	public void Start () {
-		if(myType == 2 || myType == 15) {
+		if(myType == Constants.GROUPIE_BabyMama || myType == Constants.GROUPIE_Biker) {
 			GameObject projC = Instantiate(DollProjectile) as GameObject;
 			myProjectile = projC.GetComponent<BabyProj>();
 			myProjectile.SetActive(false);
@@ -148,7 +148,7 @@ public class Groupie : MonoBehaviour {
 				if(shieldHP > 0f) {
 					// A type 9 enemy saved mid-attack keeps its shield hidden, since it drops the
 					// shield to attack.
-					if(myType == 9 && state == 1) {
+					if(myType == Constants.GROUPIE_Bride && state == 1) {
 
 					} else
 						myShield.active = true;
@@ -279,10 +279,10 @@ public class Groupie : MonoBehaviour {
 		myGrid.AddEnemy(myRow);
 
 		// Type 3 appears in a random column from 1 to 5 of its row rather than at the spawn point.
-		if(myType == 3) {
+		if(myType == Constants.GROUPIE_SpecOps) {
 			int col = Random.Range(1,6);
 			myTransform.position = myGrid.GridToLoc(myRow,col);
-		} else if (myType == 15) {
+		} else if (myType == Constants.GROUPIE_Biker) {
 			hasHelmet = true;
 		}
 
@@ -294,7 +294,7 @@ public class Groupie : MonoBehaviour {
 
 		if(myAttributes.hasShield) {
 			myShield.active = true;
-			if(myType == 8) {
+			if(myType == Constants.GROUPIE_Cheerleader) {
 				PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 				shieldPS.PlayAnim(0);
 			}
@@ -319,7 +319,7 @@ public class Groupie : MonoBehaviour {
 		if((PlayerProfile.instance.Level== 1) && (myGrid.TutorialPop.GetComponent<TutorialPop>().showing && myGrid.TutorialPop.GetComponent<TutorialPop>().currTut == 6)) {
 			myGrid.TutorialPop.GetComponent<TutorialPop>().Hide();
 		}
-		if(myType != 6 && myType != 7 && myType != 10 && myType != 3)
+		if(myType != Constants.GROUPIE_HotMess && myType != Constants.GROUPIE_Stilts && myType != Constants.GROUPIE_CameraGuy && myType != Constants.GROUPIE_SpecOps)
 			myChild.renderer.enabled = false;
 		if(myAttributes.hasShield) {
 			myShield.active = false;
@@ -360,7 +360,7 @@ public class Groupie : MonoBehaviour {
 		if(state == 0) {
 			//moving
 			MoveLeft();
-			if(myType == 7) {
+			if(myType == Constants.GROUPIE_Stilts) {
 
 			} else 
 				CheckCollideWithGun();
@@ -374,10 +374,10 @@ public class Groupie : MonoBehaviour {
 					attackThisGunDead = true;
 				} else {
 					attackThisGunDead = attackThisGun.Hurt(myAttributes.dmg);
-					if(myType == 10) {
+					if(myType == Constants.GROUPIE_CameraGuy) {
 						if(!attackThisGunDead)
 							attackThisGun.Disable(myAttributes.attackSpeed);						
-					} else if(myType == 1) {
+					} else if(myType == Constants.GROUPIE_Screamo) {
 						int onThisCol = myGrid.GetColFromLoc(myTransform.position.x);
 						if(myGrid.IsGunAt(myRow-1,onThisCol,false)) {
 							myGrid.GetGunAt(myRow-1,onThisCol).Hurt(myAttributes.dmg);
@@ -392,13 +392,13 @@ public class Groupie : MonoBehaviour {
 					myShield.active = true;
 				}
 				if(attackThisGunDead) {
-					if(myType == 9) {
+					if(myType == Constants.GROUPIE_Bride) {
 						if(myShield.active == false) {
 							playerSprite.PlayAnim(4);
 						} else {
 							playerSprite.PlayAnim(0);
 						}
-					} else if (myType == 15) {
+					} else if (myType == Constants.GROUPIE_Biker) {
 						if(!hasHelmet) {
 							playerSprite.PlayAnim(4);
 						} else {
@@ -407,7 +407,7 @@ public class Groupie : MonoBehaviour {
 					} else {
 						playerSprite.PlayAnim(0);
 						if(myAttributes.hasShield) {
-							if(myType == 8) {
+							if(myType == Constants.GROUPIE_Cheerleader) {
 								if(myShield.active) {
 									PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 									shieldPS.PlayAnim(0);
@@ -416,7 +416,7 @@ public class Groupie : MonoBehaviour {
 						}
 					}
 					state = 0;
-				} else if(attackThisGun.type == 9) {
+				} else if(attackThisGun.type == Constants.GUN_Math) {
 					//dead gun, but there is more than one, snake charmer
 					myGrid.RemoveEnemy(myRow);
 
@@ -451,13 +451,13 @@ public class Groupie : MonoBehaviour {
 					float mZ = myGrid.gridZ[myRow];
 					moveToLocFromMath = new Vector3(myTransform.position.x-mX,mY,mZ);
 
-					if(myType == 9) {
+					if(myType == Constants.GROUPIE_Bride) {
 						if(myShield.active == false) {
 							playerSprite.PlayAnim(4);
 						} else {
 							playerSprite.PlayAnim(0);
 						}
-					} else if (myType == 15) {
+					} else if (myType == Constants.GROUPIE_Biker) {
 						if(!hasHelmet) {
 							playerSprite.PlayAnim(4);
 						} else {
@@ -466,7 +466,7 @@ public class Groupie : MonoBehaviour {
 					} else {
 						playerSprite.PlayAnim(0);
 						if(myAttributes.hasShield) {
-							if(myType == 8) {
+							if(myType == Constants.GROUPIE_Cheerleader) {
 								if(myShield.active) {
 									PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 									shieldPS.PlayAnim(0);
@@ -478,13 +478,13 @@ public class Groupie : MonoBehaviour {
 				} else {
 
 					if(attackThisGun.isDisabled()) {
-						if(myType == 9) {
+						if(myType == Constants.GROUPIE_Bride) {
 							if(myShield.active == false) {
 								playerSprite.PlayAnim(4);
 							} else {
 								playerSprite.PlayAnim(0);
 							}
-						} else if (myType == 15) {
+						} else if (myType == Constants.GROUPIE_Biker) {
 							if(!hasHelmet) {
 								playerSprite.PlayAnim(4);
 							} else {
@@ -493,7 +493,7 @@ public class Groupie : MonoBehaviour {
 						} else {
 							playerSprite.PlayAnim(0);
 							if(myAttributes.hasShield) {
-								if(myType == 8) {
+								if(myType == Constants.GROUPIE_Cheerleader) {
 									if(myShield.active) {
 										PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 										shieldPS.PlayAnim(0);
@@ -505,7 +505,7 @@ public class Groupie : MonoBehaviour {
 						return;
 					}
 
-					if(attackThisGun.type == 7) {
+					if(attackThisGun.type == Constants.GUN_HairCurler) {
 						if(!attackThisGun.isBusy()) {
 							//(givealittle- 40/cellwidth)*(groupiePS rect width)
 							float[] offsets = new float[] {68,83,62,0,93,93,100,58,84,93,78,95,68,73,78,71};
@@ -518,14 +518,14 @@ public class Groupie : MonoBehaviour {
 							pHairCurling = true;
 
 							playerSprite.PlayAnim(2);
-							if(myType == 8) {
+							if(myType == Constants.GROUPIE_Cheerleader) {
 								playerSprite.PauseAnim();
 							}
 							state = 7;
 							attackThisGun.Trap(this);
 
 							if(myAttributes.hasShield) {
-								if(myType == 8) {
+								if(myType == Constants.GROUPIE_Cheerleader) {
 									if(myShield.active) {
 										PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 										shieldPS.PlayAnim(2);
@@ -535,9 +535,9 @@ public class Groupie : MonoBehaviour {
 							}
 							return;
 						}
-					} else if(attackThisGun.type == 1) {
+					} else if(attackThisGun.type == Constants.GUN_Security) {
 						attackThisGun.SecurityBlock();
-					} else if(attackThisGun.type == 12) {
+					} else if(attackThisGun.type == Constants.GUN_Springboard) {
 					/*
 					Eat theSpring spring.
 						Handle syncing up the attack animation only.
@@ -545,7 +545,7 @@ public class Groupie : MonoBehaviour {
 						if(!attackThisGun.isBusy()) {
 							playerSprite.PlayAnim(2);
 							if(myAttributes.hasShield) {
-								if(myType == 8) {
+								if(myType == Constants.GROUPIE_Cheerleader) {
 									if(myShield.active) {
 										PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 										shieldPS.PlayAnim(2);
@@ -557,7 +557,7 @@ public class Groupie : MonoBehaviour {
 							return;
 						}
 					}
-					if(myType == 9) {
+					if(myType == Constants.GROUPIE_Bride) {
 						//snake charmer. Must drop shield
 						if(myShield.active || shieldHP > 0f) {
 							myShield.active = false;
@@ -567,7 +567,7 @@ public class Groupie : MonoBehaviour {
 						}
 						if(PlayerProfile.instance.pSoundOn > 0 && soundClip != null)
 							soundClip.Play();
-					} else if(myType == 15) {
+					} else if(myType == Constants.GROUPIE_Biker) {
 						if(!hasHelmet) {
 							playerSprite.PlayAnim(5);
 						} else {
@@ -576,7 +576,7 @@ public class Groupie : MonoBehaviour {
 					} else {
 						playerSprite.PlayAnim(1);
 						if(myAttributes.hasShield) {
-							if(myType == 8) {
+							if(myType == Constants.GROUPIE_Cheerleader) {
 								if(myShield.active) {
 									PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 									shieldPS.PlayAnim(1);
@@ -584,17 +584,17 @@ public class Groupie : MonoBehaviour {
 							}
 						}
 					}
-					if(myType == 1) {
+					if(myType == Constants.GROUPIE_Screamo) {
 						//do not play any sounds
-					} else if(myType == 10 || myType == 3) {
+					} else if(myType == Constants.GROUPIE_CameraGuy || myType == Constants.GROUPIE_SpecOps) {
 						//handled individually
-					} else if(myType != 7 && myType != 5) {
+					} else if(myType != Constants.GROUPIE_Stilts && myType != Constants.GROUPIE_Texter) {
 						if(PlayerProfile.instance.pSoundOn > 0 && soundClip != null)
 							soundClip.Play();
 					}
 					state = 1;
 				}
-				if(myType == 1) {
+				if(myType == Constants.GROUPIE_Screamo) {
 					//since foot only has one animation for damaging you, call hurt me after within the groupie directly
 					HurtMe(1000f,0);
 				}
@@ -602,11 +602,11 @@ public class Groupie : MonoBehaviour {
 		} else if (state == 2) {
 			//idle on the grow ground
 			int whatAnim = 3;
-			if(myType == 3) {
+			if(myType == Constants.GROUPIE_SpecOps) {
 				whatAnim = 2;
 			}
 
-			if(myType == 15) {
+			if(myType == Constants.GROUPIE_Biker) {
 				if(hasHelmet) {
 					whatAnim = 3;
 				} else {
@@ -635,7 +635,7 @@ public class Groupie : MonoBehaviour {
 
 		} else if (state == 4) {
 			//only attack animation, and then back to normal
-			if(myType == 15) {
+			if(myType == Constants.GROUPIE_Biker) {
 				int onThisCol = myGrid.GetColFromLoc(transform.position.x);
 				if(!playerSprite.IsAnimating() && pCurrAnim == 8) {
 					playerSprite.PlayAnim(4);
@@ -663,7 +663,7 @@ public class Groupie : MonoBehaviour {
 						}
 					}
 				}
-			} else if (myType == 2) {
+			} else if (myType == Constants.GROUPIE_BabyMama) {
 				int onThisCol = myGrid.GetColFromLoc(transform.position.x);
 				// Type 2 stops attacking and walks again once no defence is left in its row ahead
 				// of it.
@@ -738,7 +738,7 @@ public class Groupie : MonoBehaviour {
 				//snake dead, but not play anims
 				playerSprite.PlayAnim(0);
 				if(myAttributes.hasShield) {
-					if(myType == 8) {
+					if(myType == Constants.GROUPIE_Cheerleader) {
 						if(myShield.active) {
 							PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 							shieldPS.PlayAnim(0);
@@ -752,14 +752,14 @@ public class Groupie : MonoBehaviour {
 			if(idleDelay < myGrid.fRunTime) {
 				//play the attack animation, then go to state 1
 				state = 1;
-				if(myType == 9) {
+				if(myType == Constants.GROUPIE_Bride) {
 					if(myShield.active || shieldHP > 0f) {
 						myShield.active = false;
 						playerSprite.PlayAnim(1);
 					} else if(shieldHP <= 0f) {
 						playerSprite.PlayAnim(5);
 					}
-				} else if (myType == 15) {
+				} else if (myType == Constants.GROUPIE_Biker) {
 					if(!hasHelmet) {
 						playerSprite.PlayAnim(5);
 					} else {
@@ -770,7 +770,7 @@ public class Groupie : MonoBehaviour {
 				}  else {
 					playerSprite.PlayAnim(1);
 					if(myAttributes.hasShield) {
-						if(myType == 8) {
+						if(myType == Constants.GROUPIE_Cheerleader) {
 							if(myShield.active) {
 								PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 								shieldPS.PlayAnim(1);
@@ -779,13 +779,13 @@ public class Groupie : MonoBehaviour {
 					}
 				}
 
-				if(myType == 1) {
+				if(myType == Constants.GROUPIE_Screamo) {
 					if(PlayerProfile.instance.pSoundOn > 0)
 						soundClip.Play();
-				} else if(myType == 10 || myType == 3) {
+				} else if(myType == Constants.GROUPIE_CameraGuy || myType == Constants.GROUPIE_SpecOps) {
 					if(PlayerProfile.instance.pSoundOn > 0)
 						soundClip.Play();
-				} else if(myType != 7 && myType != 5) {
+				} else if(myType != Constants.GROUPIE_Stilts && myType != Constants.GROUPIE_Texter) {
 					if(PlayerProfile.instance.pSoundOn > 0 && soundClip != null)
 						soundClip.Play();
 				}
@@ -850,7 +850,7 @@ public class Groupie : MonoBehaviour {
 		float incomingdmg = 0f;
 		bool blocked = false;
 
-		if (type == 16 || type == 15) {
+		if (type == Constants.GUN_DoubleSlime || type == Constants.GUN_Slime) {
 			if(!bSlimed && slimePuddle != null) {
 				slimePuddle.active = true;
 				bSlimed = true;
@@ -858,7 +858,7 @@ public class Groupie : MonoBehaviour {
 			}
 		} 
 		
-		if(type == 18) {
+		if(type == Constants.GUN_ChampShooter) {
 			if(!pHairCurling) {
 				// Type 18 damage pushes the enemy back half a cell and breaks it out of any attack
 				// state, unless it is held by a trapping defence.
@@ -868,7 +868,7 @@ public class Groupie : MonoBehaviour {
 				{
 					playerSprite.PlayAnim(0);
 					if(myAttributes.hasShield) {
-						if(myType == 8) {
+						if(myType == Constants.GROUPIE_Cheerleader) {
 							if(myShield.active) {
 								PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 								shieldPS.PlayAnim(0);
@@ -893,7 +893,7 @@ public class Groupie : MonoBehaviour {
 				shieldHP -= dmg;
 				if(shieldHP <= 0f) {
 					myShield.active = false;
-					if(myType == 9) {
+					if(myType == Constants.GROUPIE_Bride) {
 						if(state == 0 || state == 8) {
 							playerSprite.PlayAnim(4);
 						}
@@ -918,27 +918,27 @@ public class Groupie : MonoBehaviour {
 			}
 			// Type 3 is not removed from the row count here, matching its separate handling in
 			// Kill and Attack.
-			if(myType != 3)
+			if(myType != Constants.GROUPIE_SpecOps)
 				myGrid.RemoveEnemy(myRow);
 
 			// Types 6, 7, 3 and 10 never show the head child, so myChild is not touched for them
 			// here or in Kill.
-			if(myType != 6 && myType != 7 && myType != 3 && myType != 10) {
+			if(myType != Constants.GROUPIE_HotMess && myType != Constants.GROUPIE_Stilts && myType != Constants.GROUPIE_SpecOps && myType != Constants.GROUPIE_CameraGuy) {
 				myChild.renderer.enabled = true;
 				Head headstuff = myChild.GetComponent<Head>();
 				int whatanim = 0;
 				// The head animation picked depends on the damage type that landed the final hit;
 				// any type not listed falls back to animation 4.
-				if(type == 2 || type == 5 || type == 13) {
+				if(type == Constants.GUN_MakeupRemover || type == Constants.GUN_DoubleMakeup || type == Constants.GUN_Sprinkler) {
 					whatanim = 0;
 
-				} else if(type == 4 || type == 8) {
+				} else if(type == Constants.GUN_MakeupCannon || type == Constants.GUN_MakeupBomb) {
 					whatanim = 1;
 
-				} else if(type == 11) {
+				} else if(type == Constants.GUN_Mud) {
 					whatanim = 2;
 
-				} else if(type == 7 || type == -1) {
+				} else if(type == Constants.GUN_HairCurler || type == -1) {
 					whatanim = 3;
 				} else {
 					whatanim = 4;
@@ -947,13 +947,13 @@ public class Groupie : MonoBehaviour {
 				headstuff.PlayAnim(whatanim);
 			}
 
-			if(myType == 7) {
+			if(myType == Constants.GROUPIE_Stilts) {
 				playerSprite.PlayAnim(4);
 				state = 3;
-			} else if(myType == 3) {
+			} else if(myType == Constants.GROUPIE_SpecOps) {
 				state = 2;
 				playerSprite.PlayAnim(2);
-			} else if(myType == 15) {
+			} else if(myType == Constants.GROUPIE_Biker) {
 				state = 2;
 				if(!hasHelmet) {
 					playerSprite.PlayAnim(7);
@@ -1029,12 +1029,12 @@ public class Groupie : MonoBehaviour {
 				return;
 			}
 			// Type 11 heats a type 1 defence instead of attacking it and does not stop walking.
-			if(myType == 11 && attackThisGun.type == 1) {
+			if(myType == Constants.GROUPIE_Bombshell && attackThisGun.type == Constants.GUN_Security) {
 				//firehydrant loves the FOOT(able)
 				attackThisGun.IAmHot();
 				return;
 			}
-			if(attackThisGun.type == 7) {
+			if(attackThisGun.type == Constants.GUN_HairCurler) {
 				if(!attackThisGun.isBusy()) {
 					pHairCurling = true;
 					float[] offsets = new float[] {68,83,62,0,93,93,100,58,84,93,78,95,68,73,78,71};
@@ -1043,25 +1043,25 @@ public class Groupie : MonoBehaviour {
 					coefficient *= Screen.height/600f;
 					myTransform.position = new Vector3(attackThisGun.transform.position.x + coefficient,myTransform.position.y,attackThisGun.transform.position.z+0.01f);	
 					playerSprite.PlayAnim(2);
-					if(myType == 8) {
+					if(myType == Constants.GROUPIE_Cheerleader) {
 						playerSprite.PauseAnim();
 					}
 					state = 7;
 					attackThisGun.Trap(this);
 					if(myAttributes.hasShield) {
-						if(myType == 8) {
+						if(myType == Constants.GROUPIE_Cheerleader) {
 							if(myShield.active) {
 								PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 								shieldPS.PlayAnim(2);
 								shieldPS.PauseAnim();
 							}
-						} else if(myType == 9) {
+						} else if(myType == Constants.GROUPIE_Bride) {
 							if(!myShield.active) {
 								playerSprite.PlayAnim(6);
 							}
 						}
 					}
-					if(myType == 15) {
+					if(myType == Constants.GROUPIE_Biker) {
 						if(!hasHelmet) {
 							playerSprite.PlayAnim(6);
 						} else {
@@ -1071,21 +1071,21 @@ public class Groupie : MonoBehaviour {
 					return;
 				}
 			}
-			if(attackThisGun.type == 1) {
+			if(attackThisGun.type == Constants.GUN_Security) {
 				attackThisGun.SecurityBlock();
 			} else {
-				if(attackThisGun.type == 8) {
+				if(attackThisGun.type == Constants.GUN_MakeupBomb) {
 					// Meeting a type 8 defence sets it off, and the enemy carries on without
 					// entering an attack state.
 					attackThisGun.Explode();
 					return;
-				} else if(attackThisGun.type == 14) {
+				} else if(attackThisGun.type == Constants.GUN_Stinkbomb) {
 					return;
-				} else if(attackThisGun.type == 9) {
+				} else if(attackThisGun.type == Constants.GUN_Math) {
 					// Type 9 and 10 defences hold the enemy in state 6 for the delay they report.
 					idleDelay = attackThisGun.GetDelay() + myGrid.fRunTime;
 					playerSprite.PlayAnim(2);
-					if(myType == 15) {
+					if(myType == Constants.GROUPIE_Biker) {
 						if(!hasHelmet) {
 							playerSprite.PlayAnim(6);
 						} else {
@@ -1093,12 +1093,12 @@ public class Groupie : MonoBehaviour {
 						}
 					}
 					if(myAttributes.hasShield) {
-						if(myType == 8) {
+						if(myType == Constants.GROUPIE_Cheerleader) {
 							if(myShield.active) {
 								PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 								shieldPS.PlayAnim(2);
 							}
-						} else if(myType == 9) {
+						} else if(myType == Constants.GROUPIE_Bride) {
 							if(!myShield.active) {
 								playerSprite.PlayAnim(6);
 							}
@@ -1106,10 +1106,10 @@ public class Groupie : MonoBehaviour {
 					}
 					state = 6;
 					return;
-				} else if(attackThisGun.type == 10) {
+				} else if(attackThisGun.type == Constants.GUN_Mirror) {
 					idleDelay = attackThisGun.GetDelay() + myGrid.fRunTime;
 					playerSprite.PlayAnim(2);
-					if(myType == 15) {
+					if(myType == Constants.GROUPIE_Biker) {
 						if(!hasHelmet) {
 							playerSprite.PlayAnim(6);
 						} else {
@@ -1117,12 +1117,12 @@ public class Groupie : MonoBehaviour {
 						}
 					}
 					if(myAttributes.hasShield) {
-						if(myType == 8) {
+						if(myType == Constants.GROUPIE_Cheerleader) {
 							if(myShield.active) {
 								PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 								shieldPS.PlayAnim(2);
 							}
-						} else if(myType == 9) {
+						} else if(myType == Constants.GROUPIE_Bride) {
 							if(!myShield.active) {
 								playerSprite.PlayAnim(6);
 							}
@@ -1130,7 +1130,7 @@ public class Groupie : MonoBehaviour {
 					}
 					state = 6;
 					return;
-				} else if(attackThisGun.type == 12) {
+				} else if(attackThisGun.type == Constants.GUN_Springboard) {
 					/*
 					Eat the spring.
 					Handle syncing up the attack animation only.
@@ -1138,7 +1138,7 @@ public class Groupie : MonoBehaviour {
 					if(!attackThisGun.isBusy()) {
 						playerSprite.PlayAnim(2);
 						if(myAttributes.hasShield) {
-							if(myType == 8) {
+							if(myType == Constants.GROUPIE_Cheerleader) {
 								if(myShield.active) {
 									PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 									shieldPS.PlayAnim(2);
@@ -1152,14 +1152,14 @@ public class Groupie : MonoBehaviour {
 				}
 			}
 				state = 1;
-				if(myType == 9) {
+				if(myType == Constants.GROUPIE_Bride) {
 					if(myShield.active || shieldHP > 0f) {
 						myShield.active = false;
 						playerSprite.PlayAnim(1);
 					} else if(shieldHP <= 0f) {
 						playerSprite.PlayAnim(5);
 					}
-				} else if (myType == 15) {
+				} else if (myType == Constants.GROUPIE_Biker) {
 					if(!hasHelmet) {
 						playerSprite.PlayAnim(5);
 					} else {
@@ -1170,7 +1170,7 @@ public class Groupie : MonoBehaviour {
 				} else {
 					playerSprite.PlayAnim(1);
 					if(myAttributes.hasShield) {
-						if(myType == 8) {
+						if(myType == Constants.GROUPIE_Cheerleader) {
 							if(myShield.active) {
 								PackedSprite shieldPS = myShield.GetComponent<PackedSprite>();
 								shieldPS.PlayAnim(1);
@@ -1179,13 +1179,13 @@ public class Groupie : MonoBehaviour {
 					}
 				}
 
-				if(myType == 1) {
+				if(myType == Constants.GROUPIE_Screamo) {
 					if(PlayerProfile.instance.pSoundOn > 0)
 						soundClip.Play();
-				} else if(myType == 10 || myType == 3) {
+				} else if(myType == Constants.GROUPIE_CameraGuy || myType == Constants.GROUPIE_SpecOps) {
 					if(PlayerProfile.instance.pSoundOn > 0)
 						soundClip.Play();
-				} else if(myType != 7 && myType != 5) {
+				} else if(myType != Constants.GROUPIE_Stilts && myType != Constants.GROUPIE_Texter) {
 					if(PlayerProfile.instance.pSoundOn > 0 && soundClip != null)
 						soundClip.Play();
 				}
@@ -1199,7 +1199,7 @@ public class Groupie : MonoBehaviour {
 		onThisCol = myGrid.GetColFromLoc(myTransform.position.x);
 		// Type 2 attacks from range once it reaches gridX[7] with a defence ahead in its row; type
 		// 15 does the same from gridX[6] only while it still has its helmet.
-		if(myType == 2) {
+		if(myType == Constants.GROUPIE_BabyMama) {
 			if(myGrid.GunInRow(myRow,onThisCol,false)) {
 				float tempX = myGrid.gridX[7];
 				if(this.transform.position.x <= tempX){
@@ -1210,7 +1210,7 @@ public class Groupie : MonoBehaviour {
 					canmove = false;
 				}
 			}
-		} else if(myType == 15 && hasHelmet) {
+		} else if(myType == Constants.GROUPIE_Biker && hasHelmet) {
 			if(myGrid.GunInRow(myRow,onThisCol,false)) {
 				float tempX = myGrid.gridX[6];
 				if(this.transform.position.x <= tempX){
@@ -1229,7 +1229,7 @@ public class Groupie : MonoBehaviour {
 			float tempRateMult = 1f;
 			if(myGrid.IsGunAt(myRow,onThisCol,true)) {
 				Gun checkGun = myGrid.GetGunAt(myRow,onThisCol);
-				if(checkGun.type == 6) {
+				if(checkGun.type == Constants.GUN_Gum) {
 					//is spiked cog, are we in the correct rect
 					Vector2 spikedrect = checkGun.GetXRect();
 					float touchrect1 = myTransform.position.x + this.playerSprite.UnclippedTopLeft.x;
@@ -1241,7 +1241,7 @@ public class Groupie : MonoBehaviour {
 					}
 				}
 			}
-			if(myType == 9) {
+			if(myType == Constants.GROUPIE_Bride) {
 				if(!myShield.active && shieldHP <= 0f) {
 					// Type 9 moves at 2.5 times speed once its shield is gone and its shield HP is
 					// used up, replacing any cog multiplier.
@@ -1253,7 +1253,7 @@ public class Groupie : MonoBehaviour {
 			float finalMult = myAttributes.moveSpeed*myGrid.fGameSpeed*tempRateMult*Time.deltaTime;
 			if(bSlimed) {
 				finalMult *= 0.5f;
-				if(fPrintTime < myGrid.fRunTime && myType != 7) {
+				if(fPrintTime < myGrid.fRunTime && myType != Constants.GROUPIE_Stilts) {
 					myGrid.AddFootPrint(myTransform.position);
 					fPrintTime = myGrid.fRunTime + 3.5f;
 				}
@@ -1278,7 +1278,7 @@ public class Groupie : MonoBehaviour {
 
 				myGrid.GroupieDanger(myRow);
 			} 
-			if(myType == 5) {
+			if(myType == Constants.GROUPIE_Texter) {
 				if(!bCallFriends) {
 					// Type 5 stops to call friends twice: first when reaching gridX[7], then again
 					// at gridX[4]; the two flags keep each call from repeating.

@@ -67,12 +67,12 @@ public class Gun : MonoBehaviour
 		// These types fire one projectile and 5, 16 and 17 fire two. The projectiles are created
 		// once here and reused, so later code assumes myBubble1 and myBubble2 exist for exactly
 		// these types.
-		if (type==2 || type==4 || type==11 || type==15 || type==18)
+		if (type==Constants.GUN_MakeupRemover || type==Constants.GUN_MakeupCannon || type==Constants.GUN_Mud || type==Constants.GUN_Slime || type==Constants.GUN_ChampShooter)
 		{
 			GameObject b = (GameObject) Instantiate(BubblePrefab);
 			myBubble1 = b.GetComponent<BubbleProj>();
 			myBubble1.SetActive(false);
-		} else if (type == 5 || type==16 || type==17)
+		} else if (type == Constants.GUN_DoubleMakeup || type==Constants.GUN_DoubleSlime || type==Constants.GUN_CakeLauncher)
 		{
 			GameObject b = (GameObject) Instantiate(BubblePrefab);
 			myBubble1 = b.GetComponent<BubbleProj>();
@@ -85,12 +85,12 @@ public class Gun : MonoBehaviour
 	
 	void Start()
 	{
-		if (type == 1)
+		if (type == Constants.GUN_Security)
 		{
 			securityHearts.active=false;
 		}
 		
-		if (type ==3)
+		if (type ==Constants.GUN_MoneyTree)
 		{
 			myCoin.GetComponent<Renderer>().enabled = false;
 		}
@@ -98,7 +98,7 @@ public class Gun : MonoBehaviour
 		// saved level. A newly placed unit starts with them hidden.
 		if (doLoad == false)
 		{
-			if (type ==3)
+			if (type ==Constants.GUN_MoneyTree)
 			{
 				myCoin.gameObject.SetActive(false);
 			}
@@ -205,7 +205,7 @@ public class Gun : MonoBehaviour
 			}
 			// A restored sprinkler that is not disabled registers with the grid here, just as Activate
 			// does for a newly placed one.
-			if (type==13 && !pDisabled)
+			if (type==Constants.GUN_Sprinkler && !pDisabled)
 			{
 				myGrid.AddSprinkler();
 			}
@@ -270,16 +270,16 @@ public class Gun : MonoBehaviour
 			// because SetRow and SetInfo read them.
 			spawnRate = myAttrib.attackSpeed;
 	
-			if (type==2 || type==4 || type==11 || type==15 || type==18)
+			if (type==Constants.GUN_MakeupRemover || type==Constants.GUN_MakeupCannon || type==Constants.GUN_Mud || type==Constants.GUN_Slime || type==Constants.GUN_ChampShooter)
 			{
 				myBubble1.Load(id, realid, 1);
 				myBubble1.SetRow(myRow);
 				myBubble1.SetInfo(myAttrib.projSpeed, type, myAttrib.attackPower, myId, 1);
-			} else if (type == 3)
+			} else if (type == Constants.GUN_MoneyTree)
 			{
 				myCoin.SetId(myId,1,gameObject);
 				myCoin.Load(id, realid, 1);
-			} else if (type == 5 || type==16 || type==17)
+			} else if (type == Constants.GUN_DoubleMakeup || type==Constants.GUN_DoubleSlime || type==Constants.GUN_CakeLauncher)
 			{
 				myBubble1.Load(id, realid, 1);
 				myBubble1.SetRow(myRow);
@@ -297,10 +297,10 @@ public class Gun : MonoBehaviour
 			{
 				float mod = (gunlevel-1)*0.5f;
 				int power = (int) (myAttrib.attackPower + mod * myAttrib.attackPower);
-				if (type==2 || type==4 || type==11 || type==15 || type==18)
+				if (type==Constants.GUN_MakeupRemover || type==Constants.GUN_MakeupCannon || type==Constants.GUN_Mud || type==Constants.GUN_Slime || type==Constants.GUN_ChampShooter)
 				{
 					myBubble1.GunUpdated(power, gunlevel);
-				} else if (type == 5 || type==16 || type==17)
+				} else if (type == Constants.GUN_DoubleMakeup || type==Constants.GUN_DoubleSlime || type==Constants.GUN_CakeLauncher)
 				{
 					myBubble1.GunUpdated(power, gunlevel);
 					myBubble2.GunUpdated(power, gunlevel);
@@ -353,7 +353,7 @@ public class Gun : MonoBehaviour
 		
 		// Type 6 always saves animation 0 at frame 0. The same happens when the sprite has no
 		// current animation.
-		if (type != 6 && playerSprite.GetCurAnim() != null)
+		if (type != Constants.GUN_Gum && playerSprite.GetCurAnim() != null)
 		{
 			PlayerPrefs.SetInt(key+"_anim",playerSprite.GetCurAnim().index);
 			PlayerPrefs.SetInt(key+"_animframe",playerSprite.GetCurAnim().GetCurPosition());
@@ -445,13 +445,13 @@ public class Gun : MonoBehaviour
 	{
 		myId = num;
 		myAttrib = attrib;
-		if (type==2 || type==4 || type==11 || type==15 || type==18)
+		if (type==Constants.GUN_MakeupRemover || type==Constants.GUN_MakeupCannon || type==Constants.GUN_Mud || type==Constants.GUN_Slime || type==Constants.GUN_ChampShooter)
 			{
 				myBubble1.SetInfo(myAttrib.projSpeed, type, myAttrib.attackPower, myId, 1);
-			} else if (type == 3)
+			} else if (type == Constants.GUN_MoneyTree)
 			{
 				myCoin.SetId(myId,1,gameObject);
-			} else if (type == 5 || type==16 || type==17)
+			} else if (type == Constants.GUN_DoubleMakeup || type==Constants.GUN_DoubleSlime || type==Constants.GUN_CakeLauncher)
 			{
 				myBubble1.SetInfo(myAttrib.projSpeed, type, myAttrib.attackPower, myId, 1);
 				myBubble2.SetInfo(myAttrib.projSpeed, type, myAttrib.attackPower, myId, 2);
@@ -473,7 +473,7 @@ public class Gun : MonoBehaviour
 		float[] rows = { -8.0f, -7.0f, -6.0f, -5.0f, -4.0f, -3.0f, -2.0f, -1.0f, 0.0f}; 
 		float z = rows[row];
 		// Types 6 and 1 sit 0.2 further back in depth than other units in the same row.
-		if (type == 6 || type == 1)
+		if (type == Constants.GUN_Gum || type == Constants.GUN_Security)
 		{
 			z = z + 0.2f;	
 		}
@@ -494,11 +494,11 @@ public class Gun : MonoBehaviour
 		upgradeDelay = myGrid.fRunTime + myAttrib.recharge;
 
 		
-		if (type==10 || type==1)
+		if (type==Constants.GUN_Mirror || type==Constants.GUN_Security)
 		{
 			state = 0;
 			playerSprite.PlayAnim(0);
-			if (type == 1)
+			if (type == Constants.GUN_Security)
 			{
 				if (PlayerProfile.instance.pSoundOn > 0)
 				{
@@ -522,17 +522,17 @@ public class Gun : MonoBehaviour
 			progressBar.Hide(true);
 		}
 		
-		if (type==2 || type==4 || type==11 || type==15 || type==18)
+		if (type==Constants.GUN_MakeupRemover || type==Constants.GUN_MakeupCannon || type==Constants.GUN_Mud || type==Constants.GUN_Slime || type==Constants.GUN_ChampShooter)
 		{
 			myBubble1.SetActive(false);
 			myBubble1.SetRow(myRow);
 			myBubble1.GunUpdated(myAttrib.attackPower, gunlevel);
-		} else if (type == 3)
+		} else if (type == Constants.GUN_MoneyTree)
 		{
 			state = 0;
 			playerSprite.PlayAnim(0);
 			myCoin.gameObject.SetActive(false);
-		} else if (type == 16 || type==5 || type==17)
+		} else if (type == Constants.GUN_DoubleSlime || type==Constants.GUN_DoubleMakeup || type==Constants.GUN_CakeLauncher)
 		{
 			myBubble1.SetActive(false);
 			myBubble1.SetRow(myRow);
@@ -543,28 +543,28 @@ public class Gun : MonoBehaviour
 		}
 		
 		
-		if (type == 7)
+		if (type == Constants.GUN_HairCurler)
 		{
 			// Type 7 starts at -1, which means armed and waiting.
 			state = -1;
 			playerSprite.PlayAnim(0);
-		} else if (type == 8)
+		} else if (type == Constants.GUN_MakeupBomb)
 		{
 			// Type 8 starts at -2, which means charging. Explode ignores it until bChargeTime
 			// passes, which is half the recharge scaled by game speed.
 			state = -2;
 			bChargeTime = myGrid.fRunTime + myAttrib.recharge*0.5f/myGrid.fGameSpeed;
 			playerSprite.PlayAnim(3);
-		} else if (type == 14 || type == 12)
+		} else if (type == Constants.GUN_Stinkbomb || type == Constants.GUN_Springboard)
 		{
 			state = 0;
 			playerSprite.PlayAnim(0);
-		} else if (type == 13)
+		} else if (type == Constants.GUN_Sprinkler)
 		{
 			myGrid.AddSprinkler();
 			bChargeTime = myGrid.fRunTime/myGrid.fGameSpeed;
 			playerSprite.PlayAnim(0);
-		} else if (type == 6)
+		} else if (type == Constants.GUN_Gum)
 		{
 			state = 0;
 		}
@@ -576,7 +576,7 @@ public class Gun : MonoBehaviour
 	/// </summary>
 	public float CanUpgrade()
 	{
-		if (type ==1 || type == 3 || type == 6 || type == 7 || type == 8 || type == 9 || type == 10 || type == 12 || type == 14)
+		if (type ==Constants.GUN_Security || type == Constants.GUN_MoneyTree || type == Constants.GUN_Gum || type == Constants.GUN_HairCurler || type == Constants.GUN_MakeupBomb || type == Constants.GUN_Math || type == Constants.GUN_Mirror || type == Constants.GUN_Springboard || type == Constants.GUN_Stinkbomb)
 		{
 			return -1.0f;
 		}
@@ -614,10 +614,10 @@ public class Gun : MonoBehaviour
 			// level 2 and 20 at level 3.
 			float 	mod = (gunlevel-1)*0.5f;
 			float power = myAttrib.attackPower + mod * myAttrib.attackPower;
-			if (type==2 || type==4 || type==11 || type==15 || type==18)
+			if (type==Constants.GUN_MakeupRemover || type==Constants.GUN_MakeupCannon || type==Constants.GUN_Mud || type==Constants.GUN_Slime || type==Constants.GUN_ChampShooter)
 			{
 				myBubble1.GunUpdated(power, gunlevel);
-			} else if (type == 5 || type==16 || type==17)
+			} else if (type == Constants.GUN_DoubleMakeup || type==Constants.GUN_DoubleSlime || type==Constants.GUN_CakeLauncher)
 			{
 				myBubble1.GunUpdated(power, gunlevel);
 				myBubble2.GunUpdated(power, gunlevel);
@@ -662,7 +662,7 @@ public class Gun : MonoBehaviour
 		crownFront.SetActive(false);
 		}
 		
-		if (type == 13 && !pDisabled)
+		if (type == Constants.GUN_Sprinkler && !pDisabled)
 		{
 			myGrid.RemoveSprinkler();
 		}
@@ -670,7 +670,7 @@ public class Gun : MonoBehaviour
 		progressBar.Hide(true);
 		pDisabled = false;
 		myGrid.RemoveGunAt(myRow, myCol);
-		if (type == 7)
+		if (type == Constants.GUN_HairCurler)
 		{
 			// In states 1 and 2 the trap still holds a Groupie, which must be released.
 			if (state == 1 || state == 2)
@@ -686,12 +686,12 @@ public class Gun : MonoBehaviour
 	/// </summary>
 	public bool Hurt(float damage)
 	{
-		if (type == 14)
+		if (type == Constants.GUN_Stinkbomb)
 		{
 			return false;	
 		}
 		
-		if (type == 8)
+		if (type == Constants.GUN_MakeupBomb)
 		{
 			return false;	
 		}
@@ -701,7 +701,7 @@ public class Gun : MonoBehaviour
 		// to true.
 		if (hitPoints >= 0.0f && hitPoints <= myAttrib.hitPoints /2)
 		{
-			if (type == 1 || type == 10)
+			if (type == Constants.GUN_Security || type == Constants.GUN_Mirror)
 			{
 				if (playedWallHalf == false)
 				{
@@ -713,7 +713,7 @@ public class Gun : MonoBehaviour
 				}
 			}
 			
-			if (type == 1)
+			if (type == Constants.GUN_Security)
 			{
 				if (state == 0)
 				{
@@ -726,7 +726,7 @@ public class Gun : MonoBehaviour
 					playerSprite.PlayAnim(5);
 				}
 				
-			} else if (type == 10)
+			} else if (type == Constants.GUN_Mirror)
 			{
 				playerSprite.PlayAnim(1);
 			}
@@ -743,7 +743,7 @@ public class Gun : MonoBehaviour
 		crownFront.SetActive(false);
 		}
 		
-		if (type == 13 && !pDisabled)
+		if (type == Constants.GUN_Sprinkler && !pDisabled)
 		{
 			myGrid.RemoveSprinkler();
 		}
@@ -757,7 +757,7 @@ public class Gun : MonoBehaviour
 				pDisabled = false;
 			}
 			
-			if (type == 7)
+			if (type == Constants.GUN_HairCurler)
 			{
 				if (state == 1 || state == 2)
 				{
@@ -765,7 +765,7 @@ public class Gun : MonoBehaviour
 				}
 			}
 			
-			 if (type == 1)
+			 if (type == Constants.GUN_Security)
            		{
 					if (PlayerProfile.instance.pSoundOn > 0)
 					{
@@ -873,7 +873,7 @@ public class Gun : MonoBehaviour
 		pDisabled = true;
 		playerSprite.PauseAnim();
 		
-		if (type == 13)
+		if (type == Constants.GUN_Sprinkler)
 		{
 			myGrid.RemoveSprinkler();
 		}
@@ -956,7 +956,7 @@ public class Gun : MonoBehaviour
 			playerSprite.UnpauseAnim();
 			pDisabled = false;
 			progressBar.Hide(true);
-			if (type == 13)
+			if (type == Constants.GUN_Sprinkler)
 	   		 {
 	   		     myGrid.AddSprinkler();   
 	   		 }
@@ -964,19 +964,19 @@ public class Gun : MonoBehaviour
 			
 			return;
 		}
-		if (type == 2 || type == 5 || type == 4 || type == 15 || type == 16 || type == 17 || type == 18)
+		if (type == Constants.GUN_MakeupRemover || type == Constants.GUN_DoubleMakeup || type == Constants.GUN_MakeupCannon || type == Constants.GUN_Slime || type == Constants.GUN_DoubleSlime || type == Constants.GUN_CakeLauncher || type == Constants.GUN_ChampShooter)
 		{
 			if (isShooting)
 			{
 				if (playerSprite.IsAnimating() == false)
 				{
 				}
-			} else if (myGrid.fRunTime > nextSpawn && myGrid.isEnemyInRow(myRow) && type != 17)
+			} else if (myGrid.fRunTime > nextSpawn && myGrid.isEnemyInRow(myRow) && type != Constants.GUN_CakeLauncher)
 			{
 						if (myBubble1.GetActive() == false)
 						{
 							myBubble1.SetActive(true);
-							if (type == 2)
+							if (type == Constants.GUN_MakeupRemover)
 							{
 								// Offsets are tuned for a 600 pixel tall screen, then scaled by
 								// screen height and by 0.83. For example, height 1200 gives 94 × 2
@@ -986,7 +986,7 @@ public class Gun : MonoBehaviour
 								offx = offx * 0.83f;
 								offy = offy * 0.83f;
 								myBubble1.SetLoc(new Vector3(myTransform.position.x + offx, myTransform.position.y + offy, myTransform.position.z - 0.25f));
-							} else if (type == 5)
+							} else if (type == Constants.GUN_DoubleMakeup)
 							{
 								float offx = 102.0f * (Screen.height/600.0f);
 								float offy = 65.0f * (Screen.height/600.0f);
@@ -1002,21 +1002,21 @@ public class Gun : MonoBehaviour
 							myBubble2.SetActive(true);
 							myBubble2.SetLoc(new Vector3(myTransform.position.x + offx, myTransform.position.y + offy, myTransform.position.z - 0.25f));
 						}
-							} else if (type == 4)
+							} else if (type == Constants.GUN_MakeupCannon)
 							{
 								float offx = 79.0f * (Screen.height/600.0f);
 								float offy = 49.0f * (Screen.height/600.0f);
 								offx = offx * 0.83f;
 								offy = offy * 0.83f;
 								myBubble1.SetLoc(new Vector3(myTransform.position.x + offx, myTransform.position.y + offy, myTransform.position.z - 0.25f));
-							} else if (type == 15)
+							} else if (type == Constants.GUN_Slime)
 							{
 								float offx = 87.0f * (Screen.height/600.0f);
 								float offy = 70.0f * (Screen.height/600.0f);
 								offx = offx * 0.83f;
 								offy = offy * 0.83f;
 								myBubble1.SetLoc(new Vector3(myTransform.position.x + offx, myTransform.position.y + offy, myTransform.position.z - 0.25f));
-							} else if (type == 16)
+							} else if (type == Constants.GUN_DoubleSlime)
 							{
 								float offx = 100.0f * (Screen.height/600.0f);
 								float offy = 70.0f * (Screen.height/600.0f);
@@ -1032,7 +1032,7 @@ public class Gun : MonoBehaviour
 							myBubble2.SetActive(true);
 							myBubble2.SetLoc(new Vector3(myTransform.position.x + offx, myTransform.position.y + offy, myTransform.position.z - 0.25f));
 						}
-						} else if (type == 18)
+						} else if (type == Constants.GUN_ChampShooter)
 							{
 								float offx = 100.0f * (Screen.height/600.0f);
 								float offy = 53.0f * (Screen.height/600.0f);
@@ -1049,7 +1049,7 @@ public class Gun : MonoBehaviour
 				// Type 2 and the types firing alongside it reset the timer whenever an enemy is in
 				// the row, even if the projectile was still in flight.
 				nextSpawn = myGrid.fRunTime + spawnRate;
-			} else if (myGrid.fRunTime > nextSpawn && type == 17)
+			} else if (myGrid.fRunTime > nextSpawn && type == Constants.GUN_CakeLauncher)
 				{
 				// Type 17 fires into the rows above and below, clamped to 0..5. In row 0, r1
 				// becomes 0, so the unit's own row is checked in place of the missing row.
@@ -1098,7 +1098,7 @@ public class Gun : MonoBehaviour
 					nextSpawn = myGrid.fRunTime + spawnRate;
 				}
 				}
-		} else if (type == 1)
+		} else if (type == Constants.GUN_Security)
 		{
 			if (state == 1)
 			{
@@ -1128,7 +1128,7 @@ public class Gun : MonoBehaviour
 					}
 				}
 			}
-		} else if (type == 11)
+		} else if (type == Constants.GUN_Mud)
 		{
 			// Type 11 launches its projectile only after the windup animation finishes, then plays
 			// the recovery animation and restarts the timer.
@@ -1166,7 +1166,7 @@ public class Gun : MonoBehaviour
 					}
 		
 				}
-		} else if (type==3)
+		} else if (type==Constants.GUN_MoneyTree)
 		{
 			// The coin cycle runs through states 0 to 4: wait, grow, drop a coin, wait a third of
 			// the interval, then finish. State 4 holds until coinTimerReset is called.
@@ -1215,7 +1215,7 @@ public class Gun : MonoBehaviour
 	
 			}
 			
-		} else if (type==7)
+		} else if (type==Constants.GUN_HairCurler)
 		{
 			if (state == 1)
 			{
@@ -1254,7 +1254,7 @@ public class Gun : MonoBehaviour
 				}
 			}
 			
-		} else if (type==8)
+		} else if (type==Constants.GUN_MakeupBomb)
 		{
 			if (state==-2)
 			{
@@ -1318,7 +1318,7 @@ public class Gun : MonoBehaviour
 				}
 			}
 		}
-		else if (type==12)
+		else if (type==Constants.GUN_Springboard)
 		{
 			if (state == 1)
 			{
@@ -1357,7 +1357,7 @@ public class Gun : MonoBehaviour
 					state = 0;
 				}
 			}
-		}  else if (type == 13)
+		}  else if (type == Constants.GUN_Sprinkler)
 		{
 				if (myGrid.fRunTime >= bChargeTime)
 				{
@@ -1384,7 +1384,7 @@ public class Gun : MonoBehaviour
 					bChargeTime = myGrid.fRunTime + (myAttrib.attackSpeed/myGrid.fGameSpeed);
 					
 				}
-		} else if (type == 6)
+		} else if (type == Constants.GUN_Gum)
 		{
 			// Fading happens only when PlayerProfile Level is 0.
 			if (PlayerProfile.instance.Level == 0)
@@ -1416,7 +1416,7 @@ public class Gun : MonoBehaviour
 				}
 			}
 			
-		} else if (type == 14)
+		} else if (type == Constants.GUN_Stinkbomb)
 		{
 			if (state == 0)
 			{

@@ -26,58 +26,58 @@ public class GunLoadoutDeselect : MonoBehaviour {
 			myPriceTag = temp.gameObject;
 			myPriceTag.active = true;
 			// Each type maps to one text asset; its price frame comes from that file.
-			if(type == 1) {
+			if(type == Constants.GUN_Security) {
 				LoadGunAttributes("dGunBouncer");
 			}
-			else if(type == 2) {
+			else if(type == Constants.GUN_MakeupRemover) {
 				LoadGunAttributes("dGunMakeup");
 			}
-			else if(type == 3) {
+			else if(type == Constants.GUN_MoneyTree) {
 				LoadGunAttributes("dGunCamera");
 			}
-			else if(type == 4) {
+			else if(type == Constants.GUN_MakeupCannon) {
 				LoadGunAttributes("dGunCannon");
 			}
-			else if(type == 5) {
+			else if(type == Constants.GUN_DoubleMakeup) {
 				LoadGunAttributes("dGunDouble");
 			}
-			else if(type == 6) {
+			else if(type == Constants.GUN_Gum) {
 				LoadGunAttributes("dGunGum");
 			}
-			else if(type == 7) {
+			else if(type == Constants.GUN_HairCurler) {
 				LoadGunAttributes("dGunHair");
 			}
-			else if(type == 8) {
+			else if(type == Constants.GUN_MakeupBomb) {
 				LoadGunAttributes("dGunBomb");
 			}
-			else if(type == 9) {
+			else if(type == Constants.GUN_Math) {
 				LoadGunAttributes("dGunMath");
 			}
-			else if(type == 10) {
+			else if(type == Constants.GUN_Mirror) {
 				LoadGunAttributes("dGunMirror");
 			}
-			else if(type == 11) {
+			else if(type == Constants.GUN_Mud) {
 				LoadGunAttributes("dGunMud");
 			}
-			else if(type == 12) {
+			else if(type == Constants.GUN_Springboard) {
 				LoadGunAttributes("dGunSpring");
 			}
-			else if(type == 13) {
+			else if(type == Constants.GUN_Sprinkler) {
 				LoadGunAttributes("dGunSprinkler");
 			}
-			else if(type == 14) {
+			else if(type == Constants.GUN_Stinkbomb) {
 				LoadGunAttributes("dGunStink");
 			}
-			else if(type == 15) {
+			else if(type == Constants.GUN_Slime) {
 				LoadGunAttributes("dGunSlime");
 			}
-			else if(type == 16) {
+			else if(type == Constants.GUN_DoubleSlime) {
 				LoadGunAttributes("dGunSlimeD");
 			}
-			else if(type == 17) {
+			else if(type == Constants.GUN_CakeLauncher) {
 				LoadGunAttributes("dGunCake");
 			}
-			else if(type == 18) {
+			else if(type == Constants.GUN_ChampShooter) {
 				LoadGunAttributes("dGunChamp");
 			}
 			

@@ -174,7 +174,7 @@ public class MoneyHandler : MonoBehaviour
 	/// </summary>
 	public int GetUpgradeCost(int type, int level)
 	{
-		if (level >= 3 || type == 1 || type == 3 || type == 6 || type == 7 || type == 8 || type == 9 || type == 10 || type == 12 || type == 14)
+		if (level >= 3 || type == Constants.GUN_Security || type == Constants.GUN_MoneyTree || type == Constants.GUN_Gum || type == Constants.GUN_HairCurler || type == Constants.GUN_MakeupBomb || type == Constants.GUN_Math || type == Constants.GUN_Mirror || type == Constants.GUN_Springboard || type == Constants.GUN_Stinkbomb)
 		{
 			return -1;
 		}
