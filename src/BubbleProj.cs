@@ -58,10 +58,10 @@ public class BubbleProj : MonoBehaviour {
 			bActive = true;
 			transform.localScale = new Vector3(screenScale, screenScale, screenScale);
             gameObject.active = true;
-            var newloc = GameSaving.GetFloat(s + "_x", myTransform.position.x);
-            var newloc2 = GameSaving.GetFloat(s + "_y", myTransform.position.y);
-            var newloc3 = GameSaving.GetFloat(s + "_z", myTransform.position.z);
-            myTransform.position = new Vector3(newloc, newloc2, newloc3);
+            var newx = GameSaving.GetFloat(s + "_x", myTransform.position.x);
+            var newy = GameSaving.GetFloat(s + "_y", myTransform.position.y);
+            var newz = GameSaving.GetFloat(s + "_z", myTransform.position.z);
+            myTransform.position = new Vector3(newx, newy, newz);
 
             state = GameSaving.GetInt(s + "_state",0);
             doLoad = true;

@@ -27,7 +27,7 @@ public class Grid:MonoBehaviour
         return (s_Instance != null);
     }
     public GameObject Gun;
-    Gun[] mr = new Gun[MAXGUNS];
+    Gun[] gunPool = new Gun[MAXGUNS];
 
     static int MAXGUNS = 126; 
     static int MAXGUNSELECTED = 7;
@@ -537,7 +537,7 @@ public class Grid:MonoBehaviour
                 int ac = GameSaving.GetInt("gun" + i + "_active", 0);
                 if (ac > 0)
                 {
-                    mr[i].Load(i, i);
+                    gunPool[i].Load(i, i);
                 }
             }
         }
@@ -586,8 +586,8 @@ public class Grid:MonoBehaviour
         // Pooled guns are created by this object and are destroyed with it.
         for (int i = 0; i < MAXGUNS; i++)
         {
-            if (mr[i]!=null)
-                Destroy(mr[i].gameObject);
+            if (gunPool[i]!=null)
+                Destroy(gunPool[i].gameObject);
         }
         Save();
     }
@@ -651,13 +651,13 @@ public class Grid:MonoBehaviour
         // whichever of win or fail comes first decides the outcome, and later calls do nothing.
         if (state == 0)
         {
-            // Every pooled gun is tested, so all MAXGUNS slots of mr are expected to be filled by
+            // Every pooled gun is tested, so all MAXGUNS slots of gunPool are expected to be filled by
             // LoadGuns.
             for (int i = 0; i < MAXGUNS; i++)
             {
-                if (mr[i].GetActive())
+                if (gunPool[i].GetActive())
                 {
-                    mr[i].LevelOverDeactivate();
+                    gunPool[i].LevelOverDeactivate();
                 }
             }
             ec.GetComponent<EnemyController>().LevelOverDeactivate();
@@ -927,9 +927,9 @@ public class Grid:MonoBehaviour
         {
             for (int i = 0; i < MAXGUNS; i++)
             {
-                if (mr[i].GetActive())
+                if (gunPool[i].GetActive())
                 {
-                    mr[i].LevelOverDeactivate();
+                    gunPool[i].LevelOverDeactivate();
                 }
             }
             ec.GetComponent<EnemyController>().LevelOverDeactivate();
@@ -1072,7 +1072,7 @@ public class Grid:MonoBehaviour
     }
     public Gun GetGunRef(int id)
     {
-        return mr[id];
+        return gunPool[id];
     }
 
     public void DamageOnSquare(int row, int col, float dmg, int type)
@@ -1304,7 +1304,7 @@ public class Grid:MonoBehaviour
             // activated.
             for (int i = 0; i < MAXGUNS; i++)
             {
-                if (!mr[i].GetActive() && mr[i].type == typeplace)
+                if (!gunPool[i].GetActive() && gunPool[i].type == typeplace)
                 {
                     if (PlayerProfile.instance.pSoundOn > 0)
                     {
@@ -1337,7 +1337,7 @@ public class Grid:MonoBehaviour
                     }
 
                     Vector3 dest = GridToLoc(row, col);
-                    mr[i].Activate(dest, row, col, i);
+                    gunPool[i].Activate(dest, row, col, i);
 
                     break;
                 }
@@ -1351,7 +1351,7 @@ public class Grid:MonoBehaviour
     {
         for (int i = 0; i < MAXGUNS; i++)
         {
-            if (!mr[i].GetActive() && mr[i].type == type)
+            if (!gunPool[i].GetActive() && gunPool[i].type == type)
             {
                 return true;                
             }
@@ -1461,7 +1461,7 @@ public class Grid:MonoBehaviour
             {
                 createThisMany += leftOver;
             }
-            // count runs on across types, so each type fills the next block of mr after the
+            // count runs on across types, so each type fills the next block of gunPool after the
             // previous type's block.
             count = GunLoad(bodyPrefabName[type - 1], count, type, createThisMany);
         }
@@ -1484,9 +1484,9 @@ public class Grid:MonoBehaviour
             myGun.transform.localScale = new Vector3(scalePercent, scalePercent, scalePercent);
 
             PackedSprite gunS=myGun.transform.GetComponent<PackedSprite>();
-            mr[num] = myGun.GetComponent<Gun>();
-            mr[num].SetAttrib(attrib[type], num);
-            mr[num].SetActive(false);
+            gunPool[num] = myGun.GetComponent<Gun>();
+            gunPool[num].SetAttrib(attrib[type], num);
+            gunPool[num].SetActive(false);
             num++;
         }
         return num;
@@ -1647,13 +1647,13 @@ public class Grid:MonoBehaviour
             float minPer = 2;
             for (int i = 0; i < MAXGUNS; i++)
             {
-                if (mr[i]!=null)
+                if (gunPool[i]!=null)
                 {
-                    if (mr[i].GetActive() && mr[i].CanUpgrade() > 0)
+                    if (gunPool[i].GetActive() && gunPool[i].CanUpgrade() > 0)
                     {
                         numUpgrades++;
-                        if (mr[i].UpgradePercentage() < minPer)
-                            minPer = mr[i].UpgradePercentage();
+                        if (gunPool[i].UpgradePercentage() < minPer)
+                            minPer = gunPool[i].UpgradePercentage();
                     }
                 }
             }
