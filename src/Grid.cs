@@ -1104,10 +1104,7 @@ public class Grid:MonoBehaviour
     /// </summary>
     public Vector3 GridToLoc(int row, int col)
     {
-        float newx = gridX[col];
-        float newy = gridY[row];
-        Vector3 myvect = new Vector3(newx, newy, gridZ[row]);
-        return myvect;
+        return new Vector3(gridX[col], gridY[row], gridZ[row]);
     }
 
     /// <summary>
@@ -1117,11 +1114,9 @@ public class Grid:MonoBehaviour
     /// </summary>
     public int GetRowFromLoc(float atloc)
     {
-        float fnewy = atloc;
-
         for (int i = 0; i < 7; i++)
         {
-            if (fnewy <= gridY[i])
+            if (atloc <= gridY[i])
                 return i - 1;
         }
 
@@ -1134,10 +1129,9 @@ public class Grid:MonoBehaviour
     /// </summary>
     public int GetColFromLoc(float atloc)
     {
-        float fnew = atloc;
         for (int i = 0; i < 10; i++)
         {
-            if (fnew <= gridX[i])
+            if (atloc <= gridX[i])
                 return i - 1;
             
         }

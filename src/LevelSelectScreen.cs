@@ -41,8 +41,7 @@ public class LevelSelectScreen : MonoBehaviour {
 	/// </summary>
 	public int GetStars(int lev) {
 		int level = lev + levelOffset * 10;
-		int starBonus = PlayerProfile.instance.GetStarsForLevel(level);
-		return starBonus;
+		return PlayerProfile.instance.GetStarsForLevel(level);
 	}
 	
 	private void AdjustCards() {

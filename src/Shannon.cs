@@ -75,8 +75,7 @@ public class Shannon : MonoBehaviour
 									
 			if (wb != null)
 			{
-				GameObject myTransformgameObject = wb.gameObject;
-				progressBar = myTransformgameObject.GetComponent<UIProgressBar>();
+				progressBar = wb.gameObject.GetComponent<UIProgressBar>();
 				progressBar.Value = 0f;
 			}
 		}
